@@ -1,0 +1,6 @@
+using Entitas;
+using Entitas.CodeGenerator;
+
+
+[Game]
+public class DisposeItemComponent : IComponent {}

@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LocalizeMe : MonoBehaviour
+{
+    [SerializeField]
+    private string textToLocalize;
+    private Text textToReplace;
+
+    private System.Collections.IEnumerator Start()
+    {
+        while (!Singleton<InitializationManager>.Instance.IsReady())
+        {
+            yield return null;
+        }
+
+        textToReplace = this.gameObject.GetComponent<Text>();
+
+        if (!string.IsNullOrEmpty(textToLocalize))
+        {
+            textToReplace.text = textToLocalize;
+        }
+
+        DoReplace();
+        Singleton<LocalizationManager>.Instance.OnLanguageChange += DoReplace;
+
+    }
+
+    private void DoReplace()
+    {
+        if (textToReplace != null)
+        {
+            textToReplace.text = string.Format(Singleton<LocalizationManager>.Instance.GetLocalizationText(textToLocalize));
+        }
+    }
+
+
+}

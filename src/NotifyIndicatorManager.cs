@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class NotifyIndicatorManager : Singleton<NotifyIndicatorManager>
+{
+    private Transform container;
+    Dictionary<string, IndicatorIcons> IndicatorIconsAvailable = new Dictionary<string, IndicatorIcons>();
+    Dictionary<string, GameObject> IndicatorIconsAvailableGO = new Dictionary<string, GameObject>();
+
+    public NotifyIndicatorManager()
+    {
+        
+    }
+
+    /// <summary>
+    /// Unsubscribing before subscribing keeps repeated Init calls from adding a second handler. Add
+    /// throws if two IndicatorIcons share an id.
+    /// </summary>
+    public void Init(Transform container)
+    {
+        this.container = container;
+        List<IndicatorIcons> indicatorIconList = IndicatorIcons.Create(DAO.GetAllFromCategoryNameList("MainScene", "IndicatorIcons"));
+        IndicatorIconsAvailable.Clear();
+        foreach (IndicatorIcons icon in indicatorIconList)
+        {
+            IndicatorIconsAvailable.Add(icon.id, icon);
+        }
+        Singleton<NotificationButtonManager>.Instance.OnNotifyButton -= Notify;
+        Singleton<NotificationButtonManager>.Instance.OnNotifyButton += Notify;
+    }
+
+    void Notify(NotificationButtonManager.NotifyButtons button)
+    {
+        // Indicator ids must match the enum member names, such as "CHECKLIST".
+        string buttonName = System.Enum.GetName(button.GetType(), button);
+        if (IndicatorIconsAvailable.ContainsKey(buttonName))
+        {
+            IndicatorIcons icon = IndicatorIconsAvailable[buttonName];
+            // Each indicator is instantiated once, then reactivated on later notifications until
+            // Remove destroys it.
+            if (!IndicatorIconsAvailableGO.ContainsKey(icon.id))
+            {
+                IndicatorIconsAvailableGO.Add(icon.id, (GameObject)GameObject.Instantiate(Resources.Load(icon.prefab), container, false));
+            }
+            IndicatorIconsAvailableGO[icon.id].SetActive(true);
+        }
+    }
+    
+    public void Remove(string go)
+    {
+        if (IndicatorIconsAvailableGO.ContainsKey(go))
+        {
+            Destroy(IndicatorIconsAvailableGO[go]);
+            IndicatorIconsAvailableGO.Remove(go);
+        }
+    }
+
+    public void Debug()
+    {
+        Notify(NotificationButtonManager.NotifyButtons.CHECKLIST);
+    }
+}

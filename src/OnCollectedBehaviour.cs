@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// When enabled, tells the currencies HUD which transform the flying currency starts from.
+/// </summary>
+public class OnCollectedBehaviour : MonoBehaviour
+{
+    public Currencies currency;
+
+    public Transform transformOverride;
+
+	void OnEnable () {
+        if (transformOverride == null)
+            transformOverride = transform;
+
+		GameObject currenciesController = GameObject.Find("/Canvas/Currencies/");
+		if(currenciesController != null) {
+			CurrenciesController cc = currenciesController.GetComponent<CurrenciesController>();
+			if(cc != null) {
+                cc.SetFromFlyingCurrencyTransform(transformOverride, false,currency);
+			}
+		}
+	}
+}

@@ -1,0 +1,65 @@
+using UnityEngine;
+using System.Collections;
+using LitJson;
+using Jalvinix.Common;
+
+public class StoreController : MonoBehaviour {
+
+	[SerializeField] private GameObject popupStore = null;
+
+	[SerializeField] private PopupStoreController psc = null;
+
+	IEnumerator Start() {
+		while (!Singleton<InitializationManager>.Instance.IsReady()) {
+			yield return null;
+		}
+
+		// Premium items are added when the game comes online, because Init skips them while
+		// offline.
+		Singleton<InitializationManager>.Instance.OnGoingOnline += InitThingsWithInternet;
+
+		Init();
+	}
+
+	public void OpenStore() {
+		// The popup is looked up lazily if OpenStore is called before Start has run Init.
+		if (popupStore == null) {
+			Init();
+		}
+
+		Singleton<AnalyticsManager>.Instance.StorePressed();
+		psc.ToggleVisibility();
+	}
+
+	private void Init() {
+		popupStore = Singleton<PopupManager>.Instance.GetPopup("PopupStore");
+		psc = popupStore.GetComponent<PopupStoreController>();
+
+		JsonData storeData = DAO.GetAllFromCategoryName("Store", "Store");
+
+		foreach (JsonData json in storeData) {
+			Store item = Store.Create(json);
+			psc.AddItem(item);
+		}
+
+		// If in-app purchases are unavailable, the gem store is hidden and the no-connection
+		// notice is shown.
+		if (!Singleton<IAPController>.Instance.IsAbleTouse()) {
+			psc.HidePremiumStore();
+		}
+	}
+
+	private void InitThingsWithInternet(bool online) {
+		if (online) {
+			// Only the PREMIUM items are added again here, since coin items were already listed in
+			// Init.
+			Store[] items = Store.Create(DAO.SearchInsideCategoryByFieldList("Store", "Store", "chargesType", "PREMIUM"));
+
+			foreach(Store item in items) {
+				psc.AddItem(item);
+			}
+
+			psc.ShowPremiumStore();
+		}
+	}
+}
