@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
 using Entitas;
-using Entitas.Unity.VisualDebugging;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SimpleHelpers;
 using UnityEngine.UI;
 
 public class PopupResetMachineController : PopupBaseController 

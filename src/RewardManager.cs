@@ -1,5 +1,3 @@
-using BayatGames.Serialization;
-using Bow.HelperClasses;
 using LitJson;
 using System;
 using System.Collections.Generic;
