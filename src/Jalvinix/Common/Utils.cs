@@ -61,7 +61,7 @@ namespace Jalvinix.Common
             return;
         }
 
-        public static void RemoveAllChildren(Transform parent)
+        public static void RemoveAllChildren(this Transform parent)
         {
             foreach (Transform child in parent)
             {
