@@ -1,0 +1,6 @@
+/// <summary>
+/// Kept in a MovingPhaseListener; called when the player enters the moving phase.
+/// </summary>
+public interface IMovingPhaseListener {
+    void MovingPhase();
+}

@@ -1,0 +1,11 @@
+using Entitas;
+using Entitas.CodeGenerator;
+
+
+[Game]
+public class TextComponent : IComponent {
+    /// <summary>
+    /// Text shown by a floating message.
+    /// </summary>
+    public string value;
+}
