@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using Entitas;
+using UnityEngine;
+
+/// <summary>
+/// Calls every falling-phase listener once per batch of entities entering the falling phase.
+/// </summary>
+public class NotifyFallingPhaseListenersSystem : ReactiveSystem {
+    readonly Contexts _contexts;
+    readonly Group _listeners;
+
+    public NotifyFallingPhaseListenersSystem(Contexts contexts) : base(contexts.game) {
+        _contexts = contexts;
+        _listeners = _contexts.game.GetGroup(GameMatcher.FallingPhaseListener);
+    }
+
+    protected override Collector GetTrigger(Context context) {
+        return context.CreateCollector(GameMatcher.FallingPhase, GroupEvent.Added);
+    }
+
+    protected override bool Filter(Entity entity) {
+        // A phase already left by the time this runs is not announced.
+        return entity.isFallingPhase;
+    }
+
+    /// <summary>
+    /// Every listener in the game context is called, not only those on the entity whose phase
+    /// changed.
+    /// </summary>
+    protected override void Execute(List<Entity> entities) {
+        foreach (Entity entity in _listeners.GetEntities()) {
+            entity.fallingPhaseListener.value.FallingPhase();
+        }
+    }
+}
