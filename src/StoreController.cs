@@ -53,7 +53,7 @@ public class StoreController : MonoBehaviour {
 		if (online) {
 			// Only the PREMIUM items are added again here, since coin items were already listed in
 			// Init.
-			Store[] items = Store.Create(DAO.SearchInsideCategoryByFieldList("Store", "Store", "chargesType", "PREMIUM"));
+			Store[] items = Store.Create(DAO.SearchInsideCategoryByFieldList("Store", "Store", "chargesType", "PREMIUM")).ToArray();
 
 			foreach(Store item in items) {
 				psc.AddItem(item);

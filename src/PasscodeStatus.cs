@@ -1,0 +1,6 @@
+public enum PasscodeStatus
+{
+    VALID,
+    INVALID,
+    ALREADY_USED
+}
