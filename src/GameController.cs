@@ -17,6 +17,7 @@ public class GameController : MonoBehaviour {
     [SerializeField] Transform _canvasElementsContainer;
     [SerializeField] LayerMask _usableItemsMask;
     [SerializeField] CurrenciesController _currenciesController;
+    [SerializeField] RectTransform _stick;
 
     void Awake () {
         _contexts = Contexts.sharedInstance;
@@ -38,6 +39,10 @@ public class GameController : MonoBehaviour {
 
         _systems = createSystems (_contexts);
         _systems.Initialize ();
+
+        // The stick's place on the screen splits touches into left and right steering.
+        _contexts.input.isStickUsed = true;
+        _contexts.input.stickUsedEntity.AddViewportPosition (Camera.main.ScreenToViewportPoint (_stick.position));
 
         // This input entity is created after Initialize so systems reacting to IsDAOReady run with
         // all other systems already set up.

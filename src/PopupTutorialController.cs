@@ -8,6 +8,9 @@ public class PopupTutorialController : PopupBaseController {
 		base.ToggleVisibility();
 
 		if (!IsVisible()) {
+			if (Singleton<PlayerManager>.Instance.GetTutorialStep() == 0) {
+				Singleton<PlayerManager>.Instance.AdvanceTutorialStep();
+			}
 
 			// During tutorial steps 0 to 2, closing the story popup creates the tutorial egg.
 			if (Singleton<PlayerManager>.Instance.GetTutorialStep() >= 0 && Singleton<PlayerManager>.Instance.GetTutorialStep() < 3) {
