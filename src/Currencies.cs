@@ -1,7 +1,5 @@
 /// <summary>
-/// COIN, GEM and PREMIUM are compared by name with the catalogue's currency strings. Coins and Gems
-/// are the same values as COIN and GEM under the names Util.CurrencyWithId returns; they come after
-/// them so that ToString still gives "COIN" and "GEM".
+/// COIN, GEM and PREMIUM are compared by name with the catalogue's currency strings.
 /// </summary>
 public enum Currencies
 {
@@ -9,7 +7,5 @@ public enum Currencies
     GEM,
     PREMIUM,
     RUPEES,
-    Tickets,
-    Coins = COIN,
-    Gems = GEM
+    Tickets
 }

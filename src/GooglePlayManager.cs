@@ -83,10 +83,10 @@ public static class GooglePlayManager {
             {
                 if (success)
                 {
+                    Singleton<PlayerManager>.Instance.GooglePlayStatus(1);
                     if (OnCompletedLogin != null)
                     {
                         OnCompletedLogin();
-                        Singleton<PlayerManager>.Instance.GooglePlayStatus(1);
                     }
                 }
                 else

@@ -144,6 +144,7 @@ public class InitializationManager : Singleton<InitializationManager>
     private void OnPause()
     {
         PlayerManager.Instance.SavePlayer();
+        GooglePlayManager.SaveToCloud(PlayerManager.Instance.GetByteArrayProgress());
     }
 
     private void OnResume()

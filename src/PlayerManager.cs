@@ -169,6 +169,7 @@ public class PlayerManager : Singleton<PlayerManager> {
     {
         if (GooglePlayManager.Authenticated && GooglePlayManager.IsAvailable())
         {
+            this.TryToGetInfoFromGooglePlayServices();
         }
         return this.GetDataFromJsonFile();
     }
@@ -241,6 +242,7 @@ public class PlayerManager : Singleton<PlayerManager> {
                 {
                     this.dataRetained = OnlineDataString;
 
+                    PopupConflictingDataController.Init(dataLocal, player);
                     PopupConflictingDataController.Show();
                     return;
                 }

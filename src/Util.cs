@@ -76,7 +76,7 @@ public static class Util {
     // convert to Currency
     public static Currencies CurrencyWithId (string currencyId) {
         // Any id other than "GEM" or "COIN" maps to Tickets.
-        return currencyId == "GEM" ? Currencies.Gems : currencyId == "COIN" ? Currencies.Coins : Currencies.Tickets;
+        return currencyId == "GEM" ? Currencies.GEM : currencyId == "COIN" ? Currencies.COIN : Currencies.Tickets;
     }
 
     //Abre la tienda si estamos en el menu

@@ -84,7 +84,7 @@ namespace Jalvinix.Common
                 count++;
             }
 
-            return data[0];
+            return 0;
         }
 
         public static void WriteFile(string path, byte[] data)
