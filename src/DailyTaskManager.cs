@@ -3,8 +3,7 @@ using LitJson;
 using UnityEngine;
 
 /// <summary>
-/// Task data loads lazily: GetRandomDailyTasks runs Init on first use, and allTasks stays empty
-/// until then.
+/// Task data loads lazily: GetRandomDailyTasks and GetTaskById run Init on first use.
 /// </summary>
 public class DailyTaskManager : Singleton<DailyTaskManager>
 {
@@ -29,6 +28,11 @@ public class DailyTaskManager : Singleton<DailyTaskManager>
 
     public Task GetTaskById(string taskId)
     {
+        if (data == null)
+        {
+            Init();
+        }
+
         if (allTasks.ContainsKey(taskId))
         {
             return allTasks[taskId];

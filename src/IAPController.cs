@@ -106,6 +106,7 @@ public class IAPController : Singleton<IAPController>, IStoreListener
                 Debug.Log(product + " " + (product != null && product.availableToPurchase));
                 // ... report the product look-up failure situation  
                 Debug.Log("BuyProductID: FAIL. Not purchasing product, either is not found or is not available for purchase");
+                RunCallback();
             }
         }
         // Otherwise ...
@@ -114,6 +115,7 @@ public class IAPController : Singleton<IAPController>, IStoreListener
             // ... report the fact Purchasing has not succseeded initializing yet. Consider waiting longer or 
             // retrying initiailization.
             Debug.Log("BuyProductID FAIL. Not initialized.");
+            RunCallback();
         }
     }
 
@@ -142,12 +144,7 @@ public class IAPController : Singleton<IAPController>, IStoreListener
         if (sto != null)
         {
             Singleton<PlayerManager>.Instance.GiveStoreItemToPlayer(sto);
-
-            if (callback != null)
-            {
-                callback();
-                callback = null;
-            }
+            RunCallback();
         }
         // Or ... an unknown product has been purchased by this user.
         else
@@ -166,6 +163,11 @@ public class IAPController : Singleton<IAPController>, IStoreListener
         // A product purchase attempt did not succeed. Check failureReason for more detail. Consider sharing 
         // this reason with the user to guide their troubleshooting actions.
         Debug.Log(string.Format("OnPurchaseFailed: FAIL. Product: '{0}', PurchaseFailureReason: {1}", product.definition.storeSpecificId, failureReason));
+        RunCallback();
+    }
+
+    private void RunCallback()
+    {
         if (callback != null)
         {
             callback();

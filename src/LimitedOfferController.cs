@@ -27,7 +27,7 @@ public class LimitedOfferController : MonoBehaviour {
             Singleton<NotificationButtonManager>.Instance.RemoveNotify (NotificationButtonManager.NotifyButtons.STARTER_PACK_OFFER);
         } else {
             DateTime offerTime = limitedOfferTime.Value;
-            double timeUntilItStarts = (offerTime - DateTime.Now).TotalSeconds;
+            double timeUntilItStarts = (offerTime - DateTime.Now).TotalSeconds - 86400d;
 
             // More than a day away (86400 seconds): wait on a timer and check again when it fires.
             // Removing then adding Init keeps a single subscription.

@@ -41,11 +41,11 @@ public class PasscodeManager : Singleton<PasscodeManager>
         Passcode passCode = Passcode.Create(tempJson);
         if (passCode != null)
         {
+            Singleton<PlayerManager>.Instance.AddUsedPasscode(passcode);
             if (passCode.gives == "COINS") Singleton<PasscodeController>.Instance.AddCoins(passCode.amount);
             if (passCode.gives == "GEMS") Singleton<PasscodeController>.Instance.AddGems(passCode.amount);
             if (passCode.gives == "HAT") Singleton<RewardManager>.Instance.RewardPlayer(passCode.rewardId);
 
-            Singleton<PlayerManager>.Instance.AddUsedPasscode(passcode);
             return PasscodeStatus.VALID;
         }
         Singleton<AnalyticsManager>.Instance.PasscodeEntered(passcode);

@@ -64,8 +64,10 @@ public class StaticAdButtonController : MonoBehaviour
             {
                 ShowAdButton();
             }
-
-            buttonContainer.SetActive(false);
+            else
+            {
+                buttonContainer.SetActive(false);
+            }
         }
     }
 
