@@ -1,10 +1,11 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The toy grid of the collection popup, for the current machine: one card per toy in the shown
-/// range, with the toy inside when the player owns it. Owned toys whose free coins are due pay
-/// them when they are shown.
+/// range, with the toy inside when the player owns it; an owned toy's card opens its detail. Owned
+/// toys whose free coins are due pay them when they are shown.
 /// </summary>
 public class CollectionController : MonoBehaviour {
     [SerializeField] private GameObject collectionItemPrefab;
@@ -25,6 +26,8 @@ public class CollectionController : MonoBehaviour {
 
             if (Singleton<PlayerManager>.Instance.HasItem (toy.id)) {
                 Instantiate (Resources.Load (toy.asset) as GameObject, card.transform, false);
+                // An owned toy's card opens its detail popup.
+                card.GetComponent<Button> ().onClick.AddListener (() => Singleton<PopupManager>.Instance.GetPopup ("PopupCollectionItem").GetComponent<PopupCollectionItem> ().Show (toy));
 
                 if (Singleton<PlayerManager>.Instance.ToyHasFreeCoins (toy)) {
                     Singleton<PlayerManager>.Instance.GetFreeCoinsPerToy (toy);

@@ -37,10 +37,10 @@ public class NotifyIndicatorManager : Singleton<NotifyIndicatorManager>
         {
             IndicatorIcons icon = IndicatorIconsAvailable[buttonName];
             // Each indicator is instantiated once, then reactivated on later notifications until
-            // Remove destroys it.
-            if (!IndicatorIconsAvailableGO.ContainsKey(icon.id))
+            // Remove destroys it, or its container goes with the scene.
+            if (!IndicatorIconsAvailableGO.ContainsKey(icon.id) || IndicatorIconsAvailableGO[icon.id] == null)
             {
-                IndicatorIconsAvailableGO.Add(icon.id, (GameObject)GameObject.Instantiate(Resources.Load(icon.prefab), container, false));
+                IndicatorIconsAvailableGO[icon.id] = (GameObject)GameObject.Instantiate(Resources.Load(icon.prefab), container, false);
             }
             IndicatorIconsAvailableGO[icon.id].SetActive(true);
         }

@@ -2,20 +2,13 @@ using UnityEngine;
 using Jalvinix.Common;
 
 /// <summary>
-/// Resolves its three popups once in Start, so AddCoins, AddGems and ShowPasscodeDialog assume
-/// Start has already run.
+/// Looks its three popups up on each use, since the singleton outlives the MainScene that holds them.
 /// </summary>
 public class PasscodeController : Singleton<PasscodeController>
 {
-    PopupGetCoinController pgcc;
-    PopupGetGemController pggc;
-    PopupPasscodeController ppc;
-
-    void Start() {
-        pgcc = Singleton<PopupManager>.Instance.GetPopup("PopupGetCoin").GetComponent<PopupGetCoinController>();
-        pggc = Singleton<PopupManager>.Instance.GetPopup("PopupGetGem").GetComponent<PopupGetGemController>();
-        ppc = Singleton<PopupManager>.Instance.GetPopup("PopupPasscode").GetComponent<PopupPasscodeController>();
-    }
+    PopupGetCoinController pgcc { get { return Singleton<PopupManager>.Instance.GetPopup("PopupGetCoin").GetComponent<PopupGetCoinController>(); } }
+    PopupGetGemController pggc { get { return Singleton<PopupManager>.Instance.GetPopup("PopupGetGem").GetComponent<PopupGetGemController>(); } }
+    PopupPasscodeController ppc { get { return Singleton<PopupManager>.Instance.GetPopup("PopupPasscode").GetComponent<PopupPasscodeController>(); } }
 
     public void AddCoins (int amount) {
         Coin coin = Coin.Create(DAO.SearchInsideCategoryByField("Items", "Coin", "id", "COIN_01"));

@@ -11,6 +11,8 @@ public class PopupAnimationsBehaviour : MonoBehaviour
 
     private float originalAlpha;
 
+    private Tween hiding;
+
     void Awake()
     {
         // Cached once so Show fades back to the alpha set in the scene rather than to full
@@ -20,6 +22,11 @@ public class PopupAnimationsBehaviour : MonoBehaviour
 
     public void Show()
     {
+        // A hide still running would switch the popup off when it completes.
+        if (hiding != null)
+        {
+            hiding.Kill();
+        }
         gameObject.SetActive(true);
 
         _overlay.alpha = 0;
@@ -35,7 +42,7 @@ public class PopupAnimationsBehaviour : MonoBehaviour
 
         // Deactivation waits for the shrink tween to complete so the panel is seen closing before
         // the object is switched off.
-        _panel.DOScale(Vector3.zero, 0.15f)
+        hiding = _panel.DOScale(Vector3.zero, 0.15f)
             .SetEase(Ease.InBack)
             .OnComplete(DeactivatePopup);
     }

@@ -50,12 +50,13 @@ public class PopupBuyCoins : PopupBaseController
     Action onPayButtonTap;
 
     /// <summary>
-    /// A store item leaves onPayButtonTap unchanged, so BuyCoins falls back to the store path only
-    /// when no barter action is pending.
+    /// A store item drops any barter action left by an offer closed unpaid, so BuyCoins takes the
+    /// store path.
     /// </summary>
     public void Init(Store item)
     {
         this.item = item;
+        onPayButtonTap = null;
         this.fromAmountText.text = item.chargesAmount.ToString();
         this.fromText.text = Singleton<LocalizationManager>.Instance.GetLocalizationText(item.chargesType);
         Utils.RemoveAllChildren(this.fromImage);

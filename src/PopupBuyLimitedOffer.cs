@@ -102,6 +102,9 @@ public class PopupBuyLimitedOffer : PopupBaseController
         Singleton<IAPController>.Instance.BuyConsumable(item.id, () =>
         {
             ToggleVisibility();
+            // A declined payment keeps the offer; a bought one has no end time any more.
+            if (Singleton<PlayerManager>.Instance.CalculateTimeLimitedOffer().HasValue)
+                return;
             limitedOfferButton.SetActive(false);
             Singleton<NotificationButtonManager>.Instance.RemoveNotify(NotificationButtonManager.NotifyButtons.STARTER_PACK_OFFER);
         });

@@ -30,6 +30,7 @@ public class PopupConflictingDataConfrimController : MonoBehaviour {
 
     public void PressYes() {
         Debug.Log("Replace data: " + replaceLocal);
+        popup.SetActive(false);
         Singleton<PlayerManager>.Instance.ReplacePlayerDataByUser (replaceLocal);
     }
 

@@ -58,28 +58,42 @@ public class PopupGetHatController : PopupBaseController
         }
     }
 
-    /// <summary>
-    /// On hide, the hats button is flagged as new unless the player equipped the hat from this
-    /// popup.
-    /// </summary>
     public override void ToggleVisibility()
     {
         base.ToggleVisibility();
         
         if (!IsVisible()) {
-            if (!equipedRightAway) {
-                Singleton<NotificationButtonManager>.Instance.Notify
-                (NotificationButtonManager.NotifyButtons.HATS, true);
-            }
+            OnClosed();
+        }
+    }
 
-            // Reset so the next showing starts with the notify behaviour again.
-            equipedRightAway = false;
-            
-            if (onClosePressed != null) {
-                onClosePressed.Invoke();
-                // The close callback runs once per Init, then is dropped.
-                onClosePressed = null;
-            }
+    /// <summary>
+    /// Closing this way also lets the next queued reward show.
+    /// </summary>
+    public override void HidePopup()
+    {
+        base.HidePopup();
+        OnClosed();
+    }
+
+    /// <summary>
+    /// On hide, the hats button is flagged as new unless the player equipped the hat from this
+    /// popup.
+    /// </summary>
+    void OnClosed()
+    {
+        if (!equipedRightAway) {
+            Singleton<NotificationButtonManager>.Instance.Notify
+            (NotificationButtonManager.NotifyButtons.HATS, true);
+        }
+
+        // Reset so the next showing starts with the notify behaviour again.
+        equipedRightAway = false;
+        
+        if (onClosePressed != null) {
+            onClosePressed.Invoke();
+            // The close callback runs once per Init, then is dropped.
+            onClosePressed = null;
         }
     }
 }

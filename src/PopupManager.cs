@@ -29,6 +29,7 @@ public class PopupManager : Singleton<PopupManager>
             }
         }
         popups.Clear();
+        openedPopups.Clear();
     }
 
     /// <summary>

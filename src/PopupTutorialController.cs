@@ -24,4 +24,9 @@ public class PopupTutorialController : PopupBaseController {
 		}
 	}
 
+	// Back closes the story as its close button does, so the tutorial egg still comes.
+	public override void HidePopup() {
+		ToggleVisibility();
+	}
+
 }

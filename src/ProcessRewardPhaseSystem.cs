@@ -31,13 +31,15 @@ public class ProcessRewardPhaseSystem : ReactiveSystem {
     protected override void Execute(List<Entity> entities) {
         foreach (Entity e in entities) {
             foreach (Entity item in _grabbed.GetEntities()) {
-                if (item.isEgg) {
-                    // With no free slot the egg is let go and falls back into the machine.
-                    if (string.IsNullOrEmpty(PlayerManager.Instance.GetFreeSlot())) {
-                        item.IsGrabbed(false);
-                        continue;
-                    }
+                // With no free slot the egg is let go and falls back into the machine.
+                if (item.isEgg && string.IsNullOrEmpty(PlayerManager.Instance.GetFreeSlot())) {
+                    item.IsGrabbed(false);
+                    continue;
+                }
 
+                // Flagged before the grants, whose saves then leave the prize out of the machine.
+                item.IsDestroy(true);
+                if (item.isEgg) {
                     Egg egg = Singleton<EggManager>.Instance.GetOneById(item.dataId.value);
                     Singleton<EggManager>.Instance.EggToHatch(egg, System.DateTime.MinValue);
                     Singleton<PopupManager>.Instance.GetPopup("PopupGetEgg").GetComponent<PopupGetEggController>().Init(egg);
@@ -55,8 +57,6 @@ public class ProcessRewardPhaseSystem : ReactiveSystem {
                     Singleton<PopupManager>.Instance.GetPopup("PopupGetGem").GetComponent<PopupGetGemController>().Init(gem);
                     PlayerManager.Instance.IncreaseDailyTaskWithType("GRAB_GEMS");
                 }
-
-                item.IsDestroy(true);
             }
 
             e.isRewardPhase = false;

@@ -37,11 +37,12 @@ public class ResetMachineTimerController : MonoBehaviour, IMovingPhaseListener
 
     /// <summary>
     /// Waits for initialization because reset counts, config data and the last reset time come from
-    /// singletons filled during startup.
+    /// singletons filled during startup, and for the player entity, because a reset due at once
+    /// needs the systems GameController builds with it to take the request.
     /// </summary>
     IEnumerator Start()
     {
-        while (!Singleton<InitializationManager>.Instance.IsReady())
+        while (!Singleton<InitializationManager>.Instance.IsReady() || Contexts.sharedInstance.game.playerEntity == null)
         {
             yield return null;
         }

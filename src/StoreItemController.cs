@@ -54,10 +54,13 @@ public class StoreItemController : MonoBehaviour {
 			}
 
 			// The UI stays blocked until the purchase callback runs, which unblocks it with a
-			// second toggle.
+			// second toggle and ends the bought-item mark, paid or not.
 			Util.ToggleBlockUI();
 			Singleton<IAPController>.Instance.BuyConsumable(item.id, delegate {
 				Util.ToggleBlockUI();
+				if (popupStore != null) {
+					popupStore.storeItemBought = null;
+				}
 			});
 		}
 

@@ -91,6 +91,7 @@ public class WorldSelectMachineController : MonoBehaviour
             return;
         }
 
+        Singleton<PlayerManager>.Instance.SetCurrentMachine(currentSelectedMachineId);
         Singleton<PlayerManager>.Instance.SavePlayer();
         LoadingSceneManager.LoadSceneAndClean("MainScene");
     }
@@ -108,9 +109,6 @@ public class WorldSelectMachineController : MonoBehaviour
         bool firstMachineScreen = currentSelectedMachineIndex == -1;
 
         currentSelectedMachineId = selectedMachineId;
-        // The browsed machine becomes the player's current machine immediately, before entering
-        // it.
-        Singleton<PlayerManager>.Instance.SetCurrentMachine(currentSelectedMachineId);
         currentSelectedMachineIndex = Singleton<MachineManager>.Instance.GetMachineListIndex(currentSelectedMachineId);
 
         if (firstMachineScreen)

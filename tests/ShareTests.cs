@@ -1,0 +1,21 @@
+using UnityEngine;
+using VoxelBusters.NativePlugins;
+using Xunit;
+
+public class ShareTests
+{
+    [Fact]
+    public void ShareButtonSendsTheMessageAndAScreenshotToTheShareSheet()
+    {
+        Game.NewPlayer();
+        GameObject button = GameObject.Find("/Canvas/Share/ShareButton");
+        Game.Press(button.transform);
+        Engine.Run(3);
+
+        Assert.Equal("Look at my toy collection!", NPBinding.Sharing.LastText);
+        Assert.NotNull(NPBinding.Sharing.LastImage);
+        Assert.Equal(Screen.width, NPBinding.Sharing.LastImage.width);
+        Assert.True(button.activeSelf);
+        Assert.Null(Camera.main.targetTexture);
+    }
+}

@@ -1,0 +1,138 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using Xunit;
+
+public class StoreTests
+{
+    const string BuyCoins = "/Canvas/PopupController/PopupBuyCoins/Popup/Panel/PayButton";
+
+    [Fact]
+    public void CoinsAreBoughtWithGemsFromTheStore()
+    {
+        PlayerManager player = Game.NewPlayer();
+        player.GiveGems(15);
+        Game.Press("/Canvas/StoreButton");
+        Assert.True(Game.Shown("PopupStore"));
+        Game.Press(Row("100").transform);
+        Assert.True(Game.Shown("PopupBuyCoins"));
+        Game.Press(BuyCoins);
+
+        Assert.Equal(110, player.GetCoins());
+        Assert.Equal(5, player.GetPremiumCurrency());
+        Assert.True(Game.Shown("PopupGetCoin"));
+        Assert.False(Game.Shown("PopupBuyCoins"));
+    }
+
+    [Fact]
+    public void CoinsAreRefusedWithoutEnoughGems()
+    {
+        PlayerManager player = Game.NewPlayer();
+        player.GiveGems(9);
+        Game.Press("/Canvas/StoreButton");
+        Game.Press(Row("100").transform);
+        Game.Press(BuyCoins);
+
+        Assert.Equal(10, player.GetCoins());
+        Assert.Equal(9, player.GetPremiumCurrency());
+        Assert.False(Game.Shown("PopupBuyCoins"));
+        Assert.False(Game.Shown("PopupGetCoin"));
+        Assert.True(Game.Shown("PopupStore"));
+    }
+
+    [Fact]
+    public void RealMoneyPackGoesToBillingWhichAnswersUnpaidUntilPaid()
+    {
+        PlayerManager player = Game.NewPlayer();
+        Game.Press("/Canvas/StoreButton");
+        Game.Press(Row("10").transform);
+
+        Assert.Equal(0, player.GetPremiumCurrency());
+        Assert.False(Game.Shown("PopupBlockingOverlay"));
+        Assert.Equal(PurchaseProcessingResult.Complete, UnityPurchasing.Pay("gem_0_99"));
+        Assert.Equal(10, player.GetPremiumCurrency());
+    }
+
+    [Fact]
+    public void GemGainAfterAnUnpaidPackOpensNoGemPopup()
+    {
+        PlayerManager player = Game.NewPlayer();
+        Game.Press("/Canvas/StoreButton");
+        Game.Press(Row("60").transform);
+        Game.Press("/Canvas/PopupController/PopupStore/Popup/Panel/Close");
+        player.GiveGems(1);
+        Assert.False(Game.Shown("PopupGetGem"));
+    }
+
+    [Fact]
+    public void ClosedSlotBarterDoesNotTakeOverTheNextCoinPurchase()
+    {
+        PlayerManager player = Game.NewPlayer();
+        player.GiveGems(100);
+        Game.Press("/Canvas/SlotsContainer/Slots/Slot2/UnlockGroup");
+        Assert.True(Game.Shown("PopupBuyCoins"));
+        Game.Press("/Canvas/PopupController/PopupBuyCoins/Popup/Panel/Close");
+        Engine.RunSeconds(0.3f);
+
+        Game.Press("/Canvas/StoreButton");
+        Game.Press(Row("100").transform);
+        Game.Press(BuyCoins);
+        Assert.Equal(110, player.GetCoins());
+        Assert.Equal(90, player.GetPremiumCurrency());
+        Assert.Equal(1, player.GetFreeSlotsAmount());
+    }
+
+    [Fact]
+    public void StarterPackShowsInItsLastDayAndItsPaidPurchaseGrantsTheLimitedSale()
+    {
+        PlayerManager player = Game.NewPlayer();
+        player.player.StartedPlaying = DateTime.Now.AddDays(-1);
+        Game.ReloadMain();
+        GameObject button = GameObject.Find("/Canvas/LimitedOffer/StarterPackButton");
+        Assert.True(Singleton<NotificationButtonManager>.Instance.HasBeenNotified(NotificationButtonManager.NotifyButtons.STARTER_PACK_OFFER));
+        Assert.True(button.activeSelf);
+
+        Game.Press(button.transform);
+        Assert.True(Game.Shown("PopupStarterPack"));
+        Game.Press("/Canvas/PopupController/PopupStarterPack/Popup/Panel/BuyButton");
+        Assert.Equal(10, player.GetCoins());
+        Assert.False(player.HasHat("HAT_005"));
+        Assert.True(button.activeSelf);
+        Assert.True(Singleton<NotificationButtonManager>.Instance.HasBeenNotified(NotificationButtonManager.NotifyButtons.STARTER_PACK_OFFER));
+
+        UnityPurchasing.Pay("limited_sale_2_99");
+        Engine.Frame();
+        Assert.Equal(1010, player.GetCoins());
+        RewardTests.Close("PopupGetCoin");
+        Assert.Equal(50, player.GetPremiumCurrency());
+        RewardTests.Close("PopupGetGem");
+        Assert.True(player.HasHat("HAT_005"));
+        Assert.Null(player.CalculateTimeLimitedOffer());
+    }
+
+    [Fact]
+    public void GoingOnlineFromTheStoreListsThePremiumRows()
+    {
+        Game.NewPlayer();
+        FieldInfo connected = typeof(InitializationManager).GetField("internetConnected", BindingFlags.Instance | BindingFlags.NonPublic);
+        connected.SetValue(Singleton<InitializationManager>.Instance, false);
+        Game.ReloadMain();
+        Game.Press("/Canvas/StoreButton");
+        Assert.Null(Row("10"));
+
+        Game.Press("/Canvas/PopupController/PopupStore/Popup/Panel/OnlineButton");
+        Engine.Run(3);
+        Assert.True(Singleton<InitializationManager>.Instance.IsConnectionReady());
+        foreach (string gems in new[] { "10", "60", "400" }) Assert.NotNull(Row(gems));
+    }
+
+    /// <summary>The store row that gives this amount.</summary>
+    static StoreItemController Row(string amount)
+    {
+        foreach (StoreItemController row in Game.Popup("PopupStore").GetComponentsInChildren<StoreItemController>())
+            if (row.transform.Find("currencyValue").GetComponent<Text>().text == amount) return row;
+        return null;
+    }
+}
