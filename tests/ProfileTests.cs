@@ -1,4 +1,6 @@
 using System.IO;
+using Newtonsoft.Json;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class ProfileTests
@@ -17,5 +19,23 @@ public class ProfileTests
 
         Assert.Equal(133, player.GetCoins());
         Assert.True(player.HasHat("HAT_002"));
+    }
+
+    [Fact]
+    public void AnOldSaveIsMigratedToPerMachineContents()
+    {
+        PlayerManager player = Game.NewPlayer();
+        PlayerData old = new PlayerData();
+        old.tutorialDone = true;
+        old.itemsInTheMachine.Add(new ItemPlayerData { dataId = "COIN_02" });
+        Assert.Equal(1, old.migrationVersion);
+        File.WriteAllText(player.pathToPlayerJSON, JsonConvert.SerializeObject(old));
+
+        // A new launch starts at the splash, where no machine is in play.
+        SceneManager.LoadScene("SplashScene");
+        Game.RestartPlayer();
+
+        Assert.Equal(MigrationManager.migrationVersion, player.player.migrationVersion);
+        Assert.Equal("COIN_02", player.player.itemsInTheMachineByMachine[player.GetCurrentMachine()][0].dataId);
     }
 }
