@@ -53,32 +53,13 @@ public static class Program
         return inSlot ? 0 : 1;
     }
 
-    /// <summary>Steers the claw over the egg, presses grab, lets it fall onto the egg, and waits for the
-    /// return and the reward phase to open the get-egg popup, which it then closes.</summary>
+    /// <summary>Lets the claw grab the egg, return, and the reward phase open the get-egg popup, which
+    /// it then closes.</summary>
     static void PlayRound(Context game, Entity egg)
     {
         Entity claw = game.playerEntity;
-        Transform clawView = claw.view.value.transform, eggView = egg.view.value.transform;
-        Rigidbody2D body = claw.rigidBody2D.value;
-        for (int i = 0; i < 1000 && Math.Abs(eggView.position.x - clawView.position.x) > 0.1f; i++)
-        {
-            // A touch right of the stick pushes right, left of it pushes left: aim for a speed that
-            // shrinks as the claw nears the egg.
-            float want = Math.Max(-2f, Math.Min(2f, 3f * (eggView.position.x - clawView.position.x)));
-            if (Math.Abs(want - body.velocity.x) > 0.1f)
-                Input.AddTouch(new Touch { position = new Vector2(want > body.velocity.x ? 900f : 180f, 300f), phase = TouchPhase.Stationary });
-            Engine.Frame();
-        }
-        Say("the claw is over the egg at x " + clawView.position.x.ToString("0.00") + "; pressing grab");
-        ((IPointerDownHandler)Scenes.GrabButton).OnPointerDown(new PointerEventData(null));
-        Engine.RunUntil(() => claw.isFallingPhase, 10);
-        Transform grabbingPoint = claw.grabbingPosition.value;
-        Engine.RunUntil(() => !claw.isFallingPhase || grabbingPoint.position.y <= eggView.position.y + 0.25f, 500);
-        if (claw.isFallingPhase)
-        {
-            Say("the claw touches the egg");
-            Engine.Collide(clawView.gameObject, eggView.gameObject);
-        }
+        Say("steering the claw over the egg and pressing grab");
+        Drop(egg);
         bool grabbed = Engine.RunUntil(() => egg.isGrabbed, 100);
         Say(grabbed ? "the claw holds the egg and returns" : "the claw missed the egg");
         bool shown = Engine.RunUntil(() => Popup("PopupGetEgg").IsVisible(), 500);
@@ -87,6 +68,31 @@ public static class Program
         if (shown) Press(Popup("PopupGetEgg").transform.Find("Popup/Panel/Close"));
         Engine.RunSeconds(1f);
         Say("the claw is moving again: " + claw.isMovingPhase);
+    }
+
+    /// <summary>What a player does in a round: steers the claw over the item with touches beside the
+    /// stick, presses grab, and lets the claw fall until it touches the item. watch runs each frame.</summary>
+    public static void Drop(Entity item, Action watch = null)
+    {
+        watch = watch ?? delegate { };
+        Entity claw = Contexts.sharedInstance.game.playerEntity;
+        Transform clawView = claw.view.value.transform, itemView = item.view.value.transform;
+        Rigidbody2D body = claw.rigidBody2D.value;
+        for (int i = 0; i < 1000 && Math.Abs(itemView.position.x - clawView.position.x) > 0.05f; i++)
+        {
+            watch();
+            // A touch right of the stick pushes right, left of it pushes left: aim for a speed that
+            // shrinks as the claw nears the item.
+            float want = Math.Max(-2f, Math.Min(2f, 3f * (itemView.position.x - clawView.position.x)));
+            if (Math.Abs(want - body.velocity.x) > 0.1f)
+                Input.AddTouch(new Touch { position = new Vector2(want > body.velocity.x ? 900f : 180f, 300f), phase = TouchPhase.Stationary });
+            Engine.Frame();
+        }
+        ((IPointerDownHandler)Scenes.GrabButton).OnPointerDown(new PointerEventData(null));
+        Engine.RunUntil(() => { watch(); return claw.isFallingPhase; }, 10);
+        Transform grabbingPoint = claw.grabbingPosition.value;
+        Engine.RunUntil(() => { watch(); return !claw.isFallingPhase || grabbingPoint.position.y <= itemView.position.y + 0.25f; }, 500);
+        if (claw.isFallingPhase) Engine.Collide(clawView.gameObject, itemView.gameObject);
     }
 
     static Entity TutorialEgg(Context game)

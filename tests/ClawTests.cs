@@ -218,34 +218,20 @@ public class ClawTests
 
     static void Close(string popup) { Game.Press(Game.Popup(popup).transform.Find("Popup/Panel/Close")); }
 
-    /// <summary>Steers the claw over the item with touches beside the stick, presses grab, lets the
-    /// claw touch the item and runs until the round is over; the claw's phases, in turn.</summary>
+    /// <summary>Plays a round on the item as a player does and runs until it is over; the claw's
+    /// phases, in turn.</summary>
     static List<string> Round(Entity item)
     {
         Entity claw = Game.Entities.playerEntity;
-        Transform clawView = claw.view.value.transform, itemView = item.view.value.transform;
-        Rigidbody2D body = claw.rigidBody2D.value;
         var phases = new List<string>();
-        Func<bool> seen = () =>
+        Action seen = () =>
         {
             string phase = claw.isMovingPhase ? "Moving" : claw.isFallingPhase ? "Falling" : claw.isGrabbingPhase ? "Grabbing"
                 : claw.isReturningPhase ? "Returning" : claw.isRewardPhase ? "Reward" : claw.isInteractingPhase ? "Interacting" : "None";
             if (phases.Count == 0 || phases[phases.Count - 1] != phase) phases.Add(phase);
-            return false;
         };
-        for (int i = 0; i < 1000 && !seen() && Math.Abs(itemView.position.x - clawView.position.x) > 0.05f; i++)
-        {
-            float want = Math.Max(-2f, Math.Min(2f, 3f * (itemView.position.x - clawView.position.x)));
-            if (Math.Abs(want - body.velocity.x) > 0.1f)
-                Input.AddTouch(new Touch { position = new Vector2(want > body.velocity.x ? 900f : 180f, 300f), phase = TouchPhase.Stationary });
-            Engine.Frame();
-        }
-        ((IPointerDownHandler)Scenes.GrabButton).OnPointerDown(new PointerEventData(null));
-        Engine.RunUntil(() => seen() || claw.isFallingPhase, 10);
-        Transform grabbingPoint = claw.grabbingPosition.value;
-        Engine.RunUntil(() => seen() || !claw.isFallingPhase || grabbingPoint.position.y <= itemView.position.y + 0.25f, 500);
-        if (claw.isFallingPhase) Engine.Collide(clawView.gameObject, itemView.gameObject);
-        Engine.RunUntil(() => seen() || claw.isMovingPhase || claw.isInteractingPhase, 500);
+        Program.Drop(item, seen);
+        Engine.RunUntil(() => { seen(); return claw.isMovingPhase || claw.isInteractingPhase; }, 500);
         Engine.Run(2);
         seen();
         return phases;

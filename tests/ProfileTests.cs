@@ -37,5 +37,6 @@ public class ProfileTests
 
         Assert.Equal(MigrationManager.migrationVersion, player.player.migrationVersion);
         Assert.Equal("COIN_02", player.player.itemsInTheMachineByMachine[player.GetCurrentMachine()][0].dataId);
+        Game.ReloadMain();
     }
 }

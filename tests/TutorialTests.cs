@@ -36,6 +36,8 @@ public class TutorialTests
         Game.Press(Game.Popup("PopupResetMachine").transform.Find("Popup/Panel/FreeResetButton"));
         Entity second = null;
         Assert.True(Engine.RunUntil(() => (second = Egg("EGG_COMMON_01")) != null, 200));
+        // The items share spawn points: only this egg stays, so the claw cannot catch a dearer one.
+        foreach (Entity other in Game.Entities.GetGroup(GameMatcher.Item).GetEntities()) other.isDestroy = other != second;
         Engine.RunSeconds(1f);
         Grab(second);
         Assert.Equal(5, player.GetTutorialStep());
@@ -96,24 +98,10 @@ public class TutorialTests
         return Game.Entities.GetGroup(GameMatcher.Egg).GetEntities().FirstOrDefault(e => e.hasView && e.hasDataId && e.dataId.value == id);
     }
 
-    /// <summary>Steers the claw over the item with touches beside the stick, presses grab, lets the claw
-    /// touch it, and runs until the prize popup is up.</summary>
+    /// <summary>Plays a round on the item as a player does and runs until the prize popup is up.</summary>
     static void Grab(Entity item)
     {
-        Entity claw = Game.Entities.playerEntity;
-        Transform clawView = claw.view.value.transform, itemView = item.view.value.transform;
-        Rigidbody2D body = claw.rigidBody2D.value;
-        for (int i = 0; i < 1000 && Math.Abs(itemView.position.x - clawView.position.x) > 0.05f; i++)
-        {
-            float want = Math.Max(-2f, Math.Min(2f, 3f * (itemView.position.x - clawView.position.x)));
-            if (Math.Abs(want - body.velocity.x) > 0.1f)
-                Input.AddTouch(new Touch { position = new Vector2(want > body.velocity.x ? 900f : 180f, 300f), phase = TouchPhase.Stationary });
-            Engine.Frame();
-        }
-        ((IPointerDownHandler)Scenes.GrabButton).OnPointerDown(new PointerEventData(null));
-        Engine.RunUntil(() => claw.isFallingPhase, 10);
-        Engine.RunUntil(() => !claw.isFallingPhase || claw.grabbingPosition.value.position.y <= itemView.position.y + 0.25f, 500);
-        if (claw.isFallingPhase) Engine.Collide(clawView.gameObject, itemView.gameObject);
+        Program.Drop(item);
         Assert.True(Engine.RunUntil(() => Game.Shown("PopupGetEgg"), 500));
         Engine.RunSeconds(0.5f);
     }
