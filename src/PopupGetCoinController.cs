@@ -62,7 +62,7 @@ public class PopupGetCoinController : PopupBaseController
         }
 	}
 
-    public void HidePopup()
+    public override void HidePopup()
     {
         base.HidePopup();
         // During the tutorial, closing this popup resets content and points the player at the

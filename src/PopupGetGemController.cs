@@ -27,7 +27,7 @@ public class PopupGetGemController : PopupBaseController
         _text.text = gemsAmount.ToString();
     }
 
-	public void HidePopup() 
+	public override void HidePopup() 
 	{
         base.HidePopup();
     }
