@@ -60,7 +60,7 @@ public class TutorialTests
     }
 
     [Fact]
-    public void BackOnTheStoryPopupStartsTheTutorialAsItsCloseButtonDoes()
+    public void BackClosesTheTutorialsPopupsAsTheirCloseButtonsDo()
     {
         PlayerManager player = Game.NewPlayer(false);
         Input.PressKey(KeyCode.Escape);
@@ -68,6 +68,16 @@ public class TutorialTests
         Assert.False(Game.Shown("PopupTutorial"));
         Assert.Equal(1, player.GetTutorialStep());
         Assert.True(Engine.RunUntil(() => Egg("EGG_TUTORIAL") != null, 50));
+
+        // A coin prize closed with Back points at the slots, as its Close button does.
+        GameObject arrow = GameObject.Find("/Canvas/SlotsContainer").transform.Find("tutorialArrow").gameObject;
+        Game.Popup<PopupGetCoinController>("PopupGetCoin").Init(Coin.Create(DAO.SearchInsideCategoryByField("Items", "Coin", "id", "COIN_01")), false, true);
+        Engine.Run(2);
+        Assert.False(arrow.activeSelf);
+        Input.PressKey(KeyCode.Escape);
+        Engine.Frame();
+        Assert.False(Game.Shown("PopupGetCoin"));
+        Assert.True(arrow.activeSelf);
     }
 
     [Fact]
