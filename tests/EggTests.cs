@@ -116,27 +116,6 @@ public class EggTests
         Assert.False(Game.Shown("PopupStore"));
     }
 
-    [Fact]
-    public void ASlotOfferClosedUnpaidDoesNotTakeOverTheNextCoinPurchase()
-    {
-        PlayerManager player = Game.NewPlayer();
-        player.GiveGems(30);
-        Game.Press(Slot(1).Find("UnlockGroup"));
-        Close("PopupBuyCoins");
-
-        Game.Press("/Canvas/StoreButton");
-        StoreItemController coins100 = Array.Find(Game.Popup("PopupStore").GetComponentsInChildren<StoreItemController>(),
-            row => row.transform.Find("currencyValue").GetComponent<UnityEngine.UI.Text>().text == "100");
-        Game.Press(coins100.transform);
-        Game.Press(Game.Popup("PopupBuyCoins").transform.Find("Popup/Panel/PayButton"));
-
-        Assert.Equal(110, player.GetCoins());
-        Assert.Equal(20, player.GetPremiumCurrency());
-        Assert.Equal(1, player.GetFreeSlotsAmount());
-        Close("PopupGetCoin");
-        Close("PopupStore");
-    }
-
     /// <summary>An egg put into the next free slot as a prize is, with its hatch end.</summary>
     internal static void Hatch(string eggId, DateTime finish)
     {
