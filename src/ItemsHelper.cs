@@ -42,7 +42,7 @@ public static class ItemsHelper {
     /// Adding PrefabName makes AddViewSystem build the view. Adding the View then places the item
     /// at its saved pose or at a random spawn point.
     /// </summary>
-    public static void CreateEgg(Egg item, Entitas.Context context) {
+    public static Entitas.Entity CreateEgg(Egg item, Entitas.Context context) {
         var createdEntity = context.CreateEntity();
         createdEntity
             .AddPrefabName(item.minigameAsset)
@@ -50,9 +50,10 @@ public static class ItemsHelper {
             .IsEgg(true)
             .AddEntityId(createdEntity._creationIndex.ToString())
             .AddDataId(item.id);
+        return createdEntity;
     }
 
-    public static void CreateCoin(Coin item, Entitas.Context context) {
+    public static Entitas.Entity CreateCoin(Coin item, Entitas.Context context) {
         var createdEntity = context.CreateEntity();
         createdEntity
             .AddPrefabName(item.minigameAsset)
@@ -60,9 +61,10 @@ public static class ItemsHelper {
             .IsCoin(true)
             .AddDataId(item.id)
             .AddEntityId(createdEntity._creationIndex.ToString());
+        return createdEntity;
     }
 
-    public static void CreateGem(Gem item, Entitas.Context context) {
+    public static Entitas.Entity CreateGem(Gem item, Entitas.Context context) {
         var createdEntity = context.CreateEntity();
         createdEntity
             .AddPrefabName(item.minigameAsset)
@@ -70,12 +72,13 @@ public static class ItemsHelper {
             .IsGem(true)
             .AddDataId(item.id)
             .AddEntityId(createdEntity._creationIndex.ToString());
+        return createdEntity;
     }
 
     /// <summary>
     /// A pinata starts with 10 uses and each tap pays one coin, so it yields at most 10 coins.
     /// </summary>
-    public static void CreatePinata(Pinata item, Entitas.Context context) {
+    public static Entitas.Entity CreatePinata(Pinata item, Entitas.Context context) {
         var createdEntity = context.CreateEntity();
         createdEntity
             .AddPrefabName(item.minigameAsset)
@@ -85,5 +88,6 @@ public static class ItemsHelper {
             .AddUsesAmount(10)
             .AddDataId(item.id)
             .AddEntityId(createdEntity._creationIndex.ToString());
+        return createdEntity;
     }
 }

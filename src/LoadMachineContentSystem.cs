@@ -23,8 +23,8 @@ public class LoadMachineContentSystem : ReactiveSystem {
 
     /// <summary>
     /// Null means the machine had no saved contents and a SpawnContent entity was created instead.
-    /// The entities are built as ItemsHelper builds them, plus SavedPosition, which
-    /// PlaceItemsInSpawnPointSystem uses instead of a random spawn point.
+    /// The entities are built by ItemsHelper, plus SavedPosition, which PlaceItemsInSpawnPointSystem
+    /// uses instead of a random spawn point.
     /// </summary>
     protected override void Execute(List<Entity> entities) {
         List<ItemData> items = PlayerManager.Instance.GetItemsInTheMachine();
@@ -33,34 +33,24 @@ public class LoadMachineContentSystem : ReactiveSystem {
         }
 
         foreach (ItemData item in items) {
-            Entity entity = _context.CreateEntity();
+            Entity entity;
             switch (item.itemType) {
                 case "Egg":
-                    entity.AddPrefabName(Singleton<EggManager>.Instance.GetOneById(item.dataId).minigameAsset)
-                        .IsEgg(true);
+                    entity = ItemsHelper.CreateEgg(Singleton<EggManager>.Instance.GetOneById(item.dataId), _context);
                     break;
                 case "Coin":
-                    entity.AddPrefabName(CoinManager.Instance.GetOneById(item.dataId).minigameAsset)
-                        .IsCoin(true);
+                    entity = ItemsHelper.CreateCoin(CoinManager.Instance.GetOneById(item.dataId), _context);
                     break;
                 case "Gem":
-                    entity.AddPrefabName(GemManagar.Instance.GetOneById(item.dataId).minigameAsset)
-                        .IsGem(true);
+                    entity = ItemsHelper.CreateGem(GemManagar.Instance.GetOneById(item.dataId), _context);
                     break;
                 default:
                     // Pinatas are saved with no type. They come back with all their uses.
-                    entity.AddPrefabName(PinataManager.Instance.GetOneById(item.dataId).minigameAsset)
-                        .IsPinata(true)
-                        .IsUseOnTouchBegan(true)
-                        .AddUsesAmount(10);
+                    entity = ItemsHelper.CreatePinata(PinataManager.Instance.GetOneById(item.dataId), _context);
                     break;
             }
 
-            entity
-                .IsItem(true)
-                .AddDataId(item.dataId)
-                .AddEntityId(entity._creationIndex.ToString())
-                .AddSavedPosition(item.position, item.rotation);
+            entity.AddSavedPosition(item.position, item.rotation);
         }
     }
 }
