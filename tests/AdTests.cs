@@ -23,7 +23,7 @@ public class AdTests
         Engine.RunSeconds(25f);
         GameObject flying = FlyingButton();
         Assert.NotNull(flying);
-        flying.GetComponent<WatchAdBehaviour>().OpenConfirmationPopup();
+        Game.Press(flying.transform);
         Assert.True(Game.Shown("PopupConfirmAdWatch"));
         Game.Press(Confirm + "/Popup/Panel/WatchButton");
         Engine.Run(2);

@@ -8,6 +8,8 @@ using Xunit;
 
 public class ClawTests
 {
+    const string ResetPopup = "/Canvas/PopupController/PopupResetMachine/Popup/Panel/";
+
     [Fact]
     public void ClawRoundSteersFallsGrabsReturnsAndPays()
     {
@@ -111,7 +113,8 @@ public class ClawTests
 
         Game.Press("/Canvas/ResetMachineButton");
         Assert.True(Game.Shown("PopupResetMachine"));
-        Game.Press(Game.Popup("PopupResetMachine").transform.Find("Popup/Panel/PaidResetButton"));
+        Assert.Null(GameObject.Find(ResetPopup + "FreeResetButton"));
+        Game.Press(ResetPopup + "PaidResetButton");
         Engine.Run(3);
         Assert.False(Game.Shown("PopupResetMachine"));
         Assert.Equal(2, player.GetPremiumCurrency());
@@ -124,7 +127,8 @@ public class ClawTests
         player.GrantFreeReset();
         before = Views();
         Game.Press("/Canvas/ResetMachineButton");
-        Game.Press(Game.Popup("PopupResetMachine").transform.Find("Popup/Panel/FreeResetButton"));
+        Assert.Null(GameObject.Find(ResetPopup + "PaidResetButton"));
+        Game.Press(ResetPopup + "FreeResetButton");
         Engine.Run(3);
         Assert.Equal(0, player.GetFreeResetsAmount());
         Assert.Equal(2, player.GetPremiumCurrency());
@@ -163,7 +167,7 @@ public class ClawTests
 
         // A reset without the gems opens the store and leaves the machine as it is.
         Game.Press("/Canvas/ResetMachineButton");
-        Game.Press(Game.Popup("PopupResetMachine").transform.Find("Popup/Panel/PaidResetButton"));
+        Game.Press(ResetPopup + "PaidResetButton");
         Engine.Run(3);
         Assert.True(Game.Shown("PopupStore"));
         Assert.False(Game.Shown("PopupResetMachine"));

@@ -5,12 +5,14 @@ using Xunit;
 
 public class DailyTaskTests
 {
-    const string Popup = "/Canvas/PopupController/PopupDailyTasks";
+    const string Popup = "/Canvas/PopupController/PopupDailyTasks/", ClaimAll = "Popup/Panel/NotClaimedRewards/ClaimAllButton";
 
     [Fact]
     public void FourTasksADayProgressAndTheirRewardsAndTheAllTasksRewardAreClaimed()
     {
         PlayerManager player = Game.NewPlayer();
+        GameObject claimAll = Game.Popup("PopupDailyTasks").transform.Find(ClaimAll).gameObject;
+        Assert.False(claimAll.activeSelf);
         List<Task> tasks = player.GetDailyTasksAssigned().Values.ToList();
         Assert.Equal(new[] { 1, 2, 3, 4 }, tasks.Select(t => t.taskGroup).OrderBy(g => g));
         List<Task> plain = tasks.Where(t => t.taskType != "COMPLETED_TASK").ToList();
@@ -37,8 +39,10 @@ public class DailyTaskTests
         CloseReward();
 
         wealth = Wealth(player);
-        Game.Press(Popup + "/Popup/Panel/ClaimAllButton");
+        Game.Press(Popup + ClaimAll);
         Assert.True(player.IsTaskClaimed(player.ReturnCompletedAllTask().id));
+        Assert.True(Game.Shown("PopupDailyTasks"));
+        Assert.False(claimAll.activeInHierarchy);
         CloseReward();
         CloseReward();
         Assert.True(Wealth(player) > wealth);

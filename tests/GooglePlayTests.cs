@@ -7,7 +7,7 @@ using Xunit;
 
 public class GooglePlayTests
 {
-    const string LoginButton = "/Canvas/GooglePlay/LoginButton";
+    const string LoginButton = "/Canvas/GooglePlay/Available/LoginButton";
 
     [Fact]
     public void LoginButtonSignsOutAndInAndTheStateIsSaved()

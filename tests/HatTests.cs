@@ -31,12 +31,16 @@ public class HatTests
     public void FreeHatIsTakenWithoutChargeAndAnOwnedHatIsEquippedFromTheSelector()
     {
         PlayerManager player = Game.NewPlayer();
-        OpenSelectorOn("HAT_001");
+        // A hat that is not for sale offers no buy button, nor does one already owned.
+        OpenSelectorOn("HAT_005");
+        Assert.Null(GameObject.Find(Selector + "/Popup/Panel/BuyButton"));
+        Game.Press(Selector + "/HatCollection/GridContent/HAT_001");
         Game.Press(Selector + "/Popup/Panel/BuyButton");
         Assert.True(player.HasHat("HAT_001"));
         Assert.Equal(10, player.GetCoins());
         Game.Press("/Canvas/PopupController/PopupGetHat/Popup/Panel/Close");
         Engine.RunSeconds(0.3f);
+        Assert.Null(GameObject.Find(Selector + "/Popup/Panel/BuyButton"));
 
         Game.Press(Selector + "/Popup/Panel/EquipButton");
         Engine.Run(3);

@@ -8,6 +8,7 @@ using Xunit;
 public class StoreTests
 {
     const string BuyCoins = "/Canvas/PopupController/PopupBuyCoins/Popup/Panel/PayButton";
+    const string Online = "/Canvas/PopupController/PopupStore/Popup/Panel/NoConnection/OnlineButton";
 
     [Fact]
     public void CoinsAreBoughtWithGemsFromTheStore()
@@ -16,6 +17,7 @@ public class StoreTests
         player.GiveGems(15);
         Game.Press("/Canvas/StoreButton");
         Assert.True(Game.Shown("PopupStore"));
+        Assert.Null(GameObject.Find(Online));
         Game.Press(Row("100").transform);
         Assert.True(Game.Shown("PopupBuyCoins"));
         Game.Press(BuyCoins);
@@ -116,16 +118,21 @@ public class StoreTests
     public void GoingOnlineFromTheStoreListsThePremiumRows()
     {
         Game.NewPlayer();
+        // A start made offline: no connection, and billing not up.
         FieldInfo connected = typeof(InitializationManager).GetField("internetConnected", BindingFlags.Instance | BindingFlags.NonPublic);
         connected.SetValue(Singleton<InitializationManager>.Instance, false);
+        typeof(IAPController).GetField("m_StoreController", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         Game.ReloadMain();
         Game.Press("/Canvas/StoreButton");
         Assert.Null(Row("10"));
 
-        Game.Press("/Canvas/PopupController/PopupStore/Popup/Panel/OnlineButton");
+        Game.Press(Online);
+        // Billing comes up with the connection.
+        Singleton<IAPController>.Instance.Init();
         Engine.Run(3);
         Assert.True(Singleton<InitializationManager>.Instance.IsConnectionReady());
         foreach (string gems in new[] { "10", "60", "400" }) Assert.NotNull(Row(gems));
+        Assert.Null(GameObject.Find(Online));
     }
 
     /// <summary>The store row that gives this amount.</summary>

@@ -33,7 +33,7 @@ public class TutorialTests
 
         // The empty machine is refilled for free, and a second egg grabbed.
         Game.Press("/Canvas/ResetMachineButton");
-        Game.Press(Game.Popup("PopupResetMachine").transform.Find("Popup/Panel/FreeResetButton"));
+        Game.Press("/Canvas/PopupController/PopupResetMachine/Popup/Panel/FreeResetButton");
         Entity second = null;
         Assert.True(Engine.RunUntil(() => (second = Egg("EGG_COMMON_01")) != null, 200));
         // The items share spawn points: only this egg stays, so the claw cannot catch a dearer one.
