@@ -79,6 +79,7 @@ public class ClawMovementBehaviour : BaseBehaviour, IGrabButtonPressed, IMovingP
             _rigidBody2d.velocity = Vector3.zero;
             _link.entity.IsFallingPhase(false);
             _link.entity.IsGrabbingPhase(true);
+            timeStartFalling = DateTime.MaxValue;
 
             if (AudioManager.Instance != null) {
                 AudioManager.Instance.PlaySfx("Claw");

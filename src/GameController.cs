@@ -24,6 +24,9 @@ public class GameController : MonoBehaviour {
 
         _contexts.SetAllContexts ();
         _contexts.AddEntityIndices ();
+
+        // No snapshot of the machine until its items are back (SaveMachineContentSystem allows it again).
+        PlayerManager.Instance.SaveAllowed = false;
     }
 
     /// <summary>

@@ -91,8 +91,9 @@ public class WorldSelectMachineController : MonoBehaviour
             return;
         }
 
-        Singleton<PlayerManager>.Instance.SetCurrentMachine(currentSelectedMachineId);
+        // Saved first, so that this machine's items are kept under its own id.
         Singleton<PlayerManager>.Instance.SavePlayer();
+        Singleton<PlayerManager>.Instance.SetCurrentMachine(currentSelectedMachineId);
         LoadingSceneManager.LoadSceneAndClean("MainScene");
     }
 

@@ -25,6 +25,12 @@ public class ClawTests
         Assert.Equal(60, player.GetCoins());
         Assert.Empty(Items());
         Close("PopupGetCoin");
+
+        // The fall that the contact ended does not time out later (1.7 s on the clock).
+        System.Threading.Thread.Sleep(1800);
+        Engine.Run(2);
+        Assert.False(claw.isGrabbingPhase);
+        Assert.True(claw.isMovingPhase);
     }
 
     [Fact]
@@ -97,6 +103,8 @@ public class ClawTests
         Assert.All(filled.Where(c => !c.StartsWith("PINATA")), c => Assert.Contains(c.Split(' ')[0], weighted));
         Assert.Equal(11, Saved().Count);
 
+        // An egg in a slot is put back at the start, before the machine is.
+        player.GrantEgg("EGG_RARE_01", 0, 0);
         player.player = null;
         Game.RestartPlayer();
         Game.ReloadMain();
@@ -207,12 +215,12 @@ public class ClawTests
         Game.ReloadMain();
     }
 
-    static Entity[] Items() { return Game.Entities.GetGroup(Matcher.AllOf(GameMatcher.Item, GameMatcher.View)).GetEntities(); }
+    public static Entity[] Items() { return Game.Entities.GetGroup(Matcher.AllOf(GameMatcher.Item, GameMatcher.View)).GetEntities(); }
 
     static ViewController[] Views() { return Items().Select(e => e.view.value).ToArray(); }
 
     /// <summary>What the machine holds, sorted: "id x y" of each item.</summary>
-    static string[] Contents()
+    public static string[] Contents()
     {
         return Items().Select(e => e.dataId.value + " " + e.view.value.transform.position.x.ToString("0.00") + " " + e.view.value.transform.position.y.ToString("0.00"))
             .OrderBy(s => s, StringComparer.Ordinal).ToArray();
