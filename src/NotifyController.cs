@@ -20,6 +20,8 @@ public class NotifyController : MonoBehaviour
             Singleton<NotificationButtonManager>.Instance.OnSpecialNotifyButton -= SpecialNotify;
             Singleton<NotificationButtonManager>.Instance.OnSpecialNotifyButton += SpecialNotify;
         }
+        // A notification raised before the subscription is read from the stored state.
+        ChangeVisiblityContent(Singleton<NotificationButtonManager>.Instance.HasBeenNotified(button));
     }
 
     void Notify(NotificationButtonManager.NotifyButtons button)

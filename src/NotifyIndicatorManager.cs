@@ -27,17 +27,30 @@ public class NotifyIndicatorManager : Singleton<NotifyIndicatorManager>
         }
         Singleton<NotificationButtonManager>.Instance.OnNotifyButton -= Notify;
         Singleton<NotificationButtonManager>.Instance.OnNotifyButton += Notify;
+        // Buttons notified before this subscription get their indicators now.
+        foreach (NotificationButtonManager.NotifyButtons button in System.Enum.GetValues(typeof(NotificationButtonManager.NotifyButtons)))
+        {
+            if (Singleton<NotificationButtonManager>.Instance.HasBeenNotified(button))
+            {
+                Notify(button);
+            }
+        }
     }
 
     void Notify(NotificationButtonManager.NotifyButtons button)
     {
+        // The container went with the last scene: the next Init shows this notification.
+        if (container == null)
+        {
+            return;
+        }
         // Indicator ids must match the enum member names, such as "CHECKLIST".
         string buttonName = System.Enum.GetName(button.GetType(), button);
         if (IndicatorIconsAvailable.ContainsKey(buttonName))
         {
             IndicatorIcons icon = IndicatorIconsAvailable[buttonName];
             // Each indicator is instantiated once, then reactivated on later notifications until
-            // Remove destroys it, or its container goes with the scene.
+            // Remove destroys it, or its container goes with the scene and Init builds it again.
             if (!IndicatorIconsAvailableGO.ContainsKey(icon.id) || IndicatorIconsAvailableGO[icon.id] == null)
             {
                 IndicatorIconsAvailableGO[icon.id] = (GameObject)GameObject.Instantiate(Resources.Load(icon.prefab), container, false);

@@ -32,13 +32,13 @@ public class BadgeTests
     {
         NewPlayerWithNoBadges();
         CloseGetHatWithoutEquipping();
+        int icons = Indicators();
         Game.ReloadMain();
         Assert.True(Badge("HatSelectorButton"));
         Assert.True(Badge("MenuButton"));
-        int icons = Indicators();
-        CloseGetHatWithoutEquipping();
-        Assert.True(Indicators() > icons);
+        Assert.Equal(icons, Indicators());
         Game.Press("/Canvas/HatSelectorButton");
+        Assert.Equal(icons - 1, Indicators());
         Game.Press(Game.Popup("PopupHatSelector").transform.Find("Popup/Panel/Close"));
     }
 

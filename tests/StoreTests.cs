@@ -95,6 +95,8 @@ public class StoreTests
         GameObject button = GameObject.Find("/Canvas/LimitedOffer/StarterPackButton");
         Assert.True(Singleton<NotificationButtonManager>.Instance.HasBeenNotified(NotificationButtonManager.NotifyButtons.STARTER_PACK_OFFER));
         Assert.True(button.activeSelf);
+        Assert.NotNull(GameObject.Find("/Canvas/LimitedOffer/StarterPackButton/Notify/Badge"));
+        Assert.NotEqual(0, GameObject.Find("/Canvas/NotifyIndicator/Grid").transform.childCount);
 
         Game.Press(button.transform);
         Assert.True(Game.Shown("PopupStarterPack"));
