@@ -110,8 +110,9 @@ public static class GooglePlayManager {
     }
 
     private static void ProcessCloudData(byte[] cloudData) {
-		// Null data leaves player data untouched.
+		// Null data keeps the local save, as a failed read does.
 		if (cloudData == null) {
+            Singleton<PlayerManager>.Instance.LoadFallback();
             return;
 		}
             
@@ -225,7 +226,7 @@ public static class GooglePlayManager {
             ProcessCloudData(data);
         }
         else {
-            
+            Singleton<PlayerManager>.Instance.LoadFallback();
         }
     }
 

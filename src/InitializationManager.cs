@@ -85,6 +85,18 @@ public class InitializationManager : Singleton<InitializationManager>
             yield return null;
         }
 
+        // Signed in, the cloud save is loaded: the player is ready again once it is processed, or
+        // once the player has answered the conflict popups.
+        if (GooglePlayManager.Authenticated && GooglePlayManager.IsAvailable())
+        {
+            PlayerManager.Instance.ready = false;
+            GooglePlayManager.LoadFromCloud();
+            while (!PlayerManager.Instance.ready)
+            {
+                yield return null;
+            }
+        }
+
         while (!Singleton<EggManager>.Instance.IsReady())
         {
             yield return null;

@@ -1180,7 +1180,9 @@ public class PlayerManager : Singleton<PlayerManager> {
     public void GooglePlayStatus(int status)
     {
         player.GooglePlayStatus = status;
-        SavePlayer();
+        // Written without a new save time: the sign-in state is no progress, so the boot's sign-in
+        // leaves the local save as old as it was against the cloud's.
+        SavePlayer(JsonConvert.SerializeObject(player));
     }
 
     public int GetGooglePlayStatus()

@@ -1,13 +1,15 @@
 using System.IO;
-using System.Reflection;
 using GooglePlayGames;
+using Newtonsoft.Json;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
 public class GooglePlayTests
 {
     const string LoginButton = "/Canvas/GooglePlay/Available/LoginButton";
+    const string Ask = "/Canvas/PopupConflictingData", Confirm = "/Canvas/PopupConflictingDataConfirm";
 
     [Fact]
     public void LoginButtonSignsOutAndInAndTheStateIsSaved()
@@ -70,17 +72,21 @@ public class GooglePlayTests
         Engine.Pause(true);
         Engine.Pause(false);
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "clawbert_save_game.savedgame")));
+        // The next launch goes straight on: the sign-in makes the local save no newer than the cloud's.
+        Game.Launch();
+        Assert.True(Engine.RunUntil(Game.MainSceneReady, 3000));
 
-        // The device loses its local save; the next launch, signed in, brings the cloud one back.
+        // The device loses its local save; the next launch signs in and brings the cloud one back.
         File.Delete(player.pathToPlayerJSON);
-        player.player = null;
-        Game.RestartPlayer();
+        Game.Launch();
+        Assert.True(Engine.RunUntil(Game.MainSceneReady, 3000));
         Assert.Equal(60, player.GetCoins());
+        Assert.True(player.IsTutorialDone());
         Assert.True(File.Exists(player.pathToPlayerJSON));
     }
 
     [Fact]
-    public void ANewerLocalSaveAsksWhichToKeepAndKeepsTheAnswer()
+    public void ANewerLocalSaveAsksAtLaunchWhichToKeepAndKeepsTheAnswer()
     {
         PlayerManager player = Game.NewPlayer();
         CollectToys("TOY_001");
@@ -88,30 +94,24 @@ public class GooglePlayTests
         Engine.Pause(false);
         CollectToys("TOY_002", "TOY_003");
 
-        Transform splash = ConflictPopups();
-        var ask = splash.Find("PopupConflictingData").GetComponent<PopupConflictingDataController>();
-        var confirm = splash.Find("PopupConflictingDataConfirm").GetComponent<PopupConflictingDataConfrimController>();
-        player.player = null;
-        Game.RestartPlayer();
-        GameObject choice = ask.transform.Find("Popup").gameObject;
-        Assert.True(choice.activeSelf);
-        Assert.Equal("Online save: 1 toys. This device: 3 toys. Which one do you keep?", ask.transform.Find("content").GetComponent<Text>().text);
-        Assert.Equal(3, player.GetcollectedToys().Count);
+        Game.Launch();
+        Engine.Run(10);
+        // The splash waits for the answer.
+        Assert.Equal("SplashScene", SceneManager.GetActiveScene().name);
+        Assert.False(Singleton<InitializationManager>.Instance.IsReady());
+        Assert.Equal("Online save: 1 toys. This device: 3 toys. Which one do you keep?", GameObject.Find(Ask + "/content").GetComponent<Text>().text);
 
         // "This device", then back to the choice, then "online", confirmed.
-        ask.PressNo();
-        Assert.False(choice.activeSelf);
-        confirm.PressNo();
-        Assert.True(choice.activeSelf);
-        ask.PressYes();
-        Assert.Equal("Your 3 toys on this device will be replaced by the 1 toys saved online.", confirm.transform.Find("description").GetComponent<Text>().text);
-        confirm.PressYes();
+        Game.Press(Ask + "/Popup/NoButton");
+        Assert.Null(GameObject.Find(Ask + "/Popup"));
+        Game.Press(Confirm + "/Popup/NoButton");
+        Game.Press(Ask + "/Popup/YesButton");
+        Assert.Equal("Your 3 toys on this device will be replaced by the 1 toys saved online.", GameObject.Find(Confirm + "/description").GetComponent<Text>().text);
+        Game.Press(Confirm + "/Popup/YesButton");
 
-        Assert.False(confirm.transform.Find("Popup").gameObject.activeSelf);
+        Assert.True(Engine.RunUntil(Game.MainSceneReady, 3000));
         Assert.Equal(new[] { "TOY_001" }, player.GetcollectedToys());
-        player.player = null;
-        Game.RestartPlayer();
-        Assert.Equal(new[] { "TOY_001" }, player.GetcollectedToys());
+        Assert.Equal(new[] { "TOY_001" }, JsonConvert.DeserializeObject<PlayerData>(File.ReadAllText(player.pathToPlayerJSON)).collectedToys);
     }
 
     /// <summary>Toys won, as the collect-egg popup grants them; the popup is closed again.</summary>
@@ -121,30 +121,5 @@ public class GooglePlayTests
         foreach (string toy in toys) popup.GrantToy(Singleton<ToyManager>.Instance.GetToy(toy));
         popup.HidePopup();
         Engine.Run(2);
-    }
-
-    /// <summary>The splash scene's save-conflict popups (the choice and its confirmation), as the splash has them.</summary>
-    static Transform ConflictPopups()
-    {
-        GameObject canvas = new GameObject("SplashCanvas");
-        GameObject conflict = Child(canvas, "PopupConflictingData"), confirm = Child(canvas, "PopupConflictingDataConfirm");
-        Child(conflict, "Popup").SetActive(false);
-        Child(confirm, "Popup").SetActive(false);
-        Set(conflict.AddComponent<PopupConflictingDataController>(), "confirmPopup", confirm);
-        Set(confirm.AddComponent<PopupConflictingDataConfrimController>(), "PopupConflictingData", conflict);
-        Engine.Frame();
-        return canvas.transform;
-    }
-
-    static GameObject Child(GameObject parent, string name)
-    {
-        var go = new GameObject(name);
-        go.transform.SetParent(parent.transform, false);
-        return go;
-    }
-
-    static void Set(object target, string field, object value)
-    {
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
     }
 }

@@ -6,6 +6,7 @@ using System.IO;
 using System.Net;
 using System.Reflection;
 using Entitas;
+using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -55,6 +56,19 @@ public static class Game
             typeof(PlayerManager).GetMethod(message, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Player, null);
     }
 
+    /// <summary>A new launch of the app on the current data folder: signed out until the boot signs in,
+    /// PlayerManager's start-up, then the splash with InitializationManager's start-up again.</summary>
+    public static void Launch()
+    {
+        PlayGamesPlatform.Instance.SignOut();
+        RestartPlayer();
+        Singleton<InitializationManager>.Instance.ready = false;
+        Singleton<PopupManager>.Instance.Clear();
+        SceneManager.LoadScene("SplashScene");
+        Engine.Frame();
+        Singleton<InitializationManager>.Instance.StartCoroutine("Start");
+    }
+
     public static void ReloadMain()
     {
         LoadingSceneManager.LoadSceneAndClean("MainScene");
@@ -63,7 +77,7 @@ public static class Game
         Engine.Run(5);
     }
 
-    static bool MainSceneReady()
+    public static bool MainSceneReady()
     {
         return SceneManager.GetActiveScene().name == "MainScene" && Singleton<InitializationManager>.Instance.IsReady()
             && Entities.playerEntity != null && Entities.playerEntity.hasView;
