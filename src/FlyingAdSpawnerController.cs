@@ -89,11 +89,18 @@ public class FlyingAdSpawnerController : MonoBehaviour
     }
 
     /// <summary>
-    /// Removes the button as soon as the ad manager reports no ad ready, then reschedules.
+    /// Removes the button as soon as the ad manager reports no ad ready, then reschedules once an ad
+    /// is ready again.
     /// </summary>
     IEnumerator CheckIfWeHaveAds()
     {
         while (Singleton<AdManager>.Instance.IsReady())
+        {
+            yield return new WaitForSeconds(1.0f);
+        }
+
+        Destroy(buttonInstance);
+        while (!Singleton<AdManager>.Instance.IsReady())
         {
             yield return new WaitForSeconds(1.0f);
         }
@@ -158,5 +165,11 @@ public class FlyingAdSpawnerController : MonoBehaviour
             Destroy(buttonInstance);
 
         UpdateWaitingTimeForNewAd();
+    }
+
+    void OnDestroy()
+    {
+        if (Singleton<PlayerManager>.Instance != null)
+            Singleton<PlayerManager>.Instance.OnTutorialDone -= UpdateWaitingTimeForNewAd;
     }
 }

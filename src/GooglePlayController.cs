@@ -23,10 +23,14 @@ public class GooglePlayController : MonoBehaviour {
                 textLabel.text = LocalizationManager.GetLocalizationTextStatic ("popup_menu_android_login");
             }
         }
-        // Handlers are added here and never removed, so each started instance stays subscribed to
-        // these static events.
+        // Handlers are added here and removed in OnDestroy, as the events are static.
         GooglePlayManager.OnCompletedLogin += LoginSuccessful;
         GooglePlayManager.OnCompletedLogout += LogoutSuccessful;
+    }
+
+    void OnDestroy () {
+        GooglePlayManager.OnCompletedLogin -= LoginSuccessful;
+        GooglePlayManager.OnCompletedLogout -= LogoutSuccessful;
     }
 
     public void ShowLeaderboardUI () {

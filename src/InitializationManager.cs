@@ -28,7 +28,7 @@ public class InitializationManager : Singleton<InitializationManager>
             startingInitThingsInternet = true;
             StartCoroutine("_InitThingsWithInternet");
         }
-        else
+        else if (!Singleton<InitializationManager>.Instance.IsConnectionReady())
         {
             if (OnGoingOnline != null)
             {

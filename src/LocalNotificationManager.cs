@@ -121,16 +121,15 @@ public class LocalNotificationManager : Singleton<LocalNotificationManager>
                 if (time != null && time.Value > DateTime.Now)
                 {
                     TimeSpan spanTime = time.Value - DateTime.Now;
-                    // Both the title and the message are read from the time-0 entry; the time-1
-                    // entry is only looked up.
+                    // The message is read from the time-0 entry and the title from the time-1 entry.
                     Notification tempNotMessage = resetMachineNotification.Where(x => x.time == 0).First();
                     Notification tempNotTitle = resetMachineNotification.Where(x => x.time == 1).First();
-                    Debug.Log("NOTIFICATION: " + spanTime + " " + tempNotMessage.message + " " + tempNotMessage.title);
+                    Debug.Log("NOTIFICATION: " + spanTime + " " + tempNotMessage.message + " " + tempNotTitle.title);
 
                     SimpleAndroidNotifications.NotificationManager.SendWithAppIcon(
                                                                         NotificationManager.NotificationsType.MACHINE_RESET,
                                                                         spanTime,
-                                                                        Singleton<LocalizationManager>.Instance.GetLocalizationText(tempNotMessage.title),
+                                                                        Singleton<LocalizationManager>.Instance.GetLocalizationText(tempNotTitle.title),
                                                                         Singleton<LocalizationManager>.Instance.GetLocalizationText(tempNotMessage.message),
                                                                         new Color(0, 0.6f, 1), NotificationIcon.Clawg
                                                                         );
@@ -213,9 +212,7 @@ public class LocalNotificationManager : Singleton<LocalNotificationManager>
     /// </summary>
     void OnApplicationPause(bool pause)
     {
-        // Operator precedence makes the == compare the whole concatenated string, so this logs
-        // only a bool.
-        Debug.Log("++++" + Singleton<InitializationManager>.Instance.IsReady() + " " + PlayerPrefs.GetString("localNotification", "True") == "True " + !Singleton<AdManager>.Instance.isShowingAd);
+        Debug.Log("++++" + Singleton<InitializationManager>.Instance.IsReady() + " " + PlayerPrefs.GetString("localNotification", "True") + " " + !Singleton<AdManager>.Instance.isShowingAd);
         if (Singleton<InitializationManager>.Instance.IsReady() && PlayerPrefs.GetString("localNotification", "True") == "True" && !Singleton<AdManager>.Instance.isShowingAd)
         {
             SimpleAndroidNotifications.NotificationManager.CancelAll();

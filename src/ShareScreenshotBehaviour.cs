@@ -63,9 +63,11 @@ public class ShareScreenshotBehaviour : MonoBehaviour {
 		Camera.main.targetTexture = null;
 		RenderTexture.active = null;
 		Destroy(rt);
-		photobombOverlay.SetActive(false);
+		ShowElement(photobombOverlay, false);
 
 		Singleton<ShareManager>.Instance.Share(shareMessage, shareUrl, screenShot);
+		// The share sheet has taken the image's bytes.
+		Destroy(screenShot);
 
 		ShowElement(screenShotButton, true);
 		ShowElement(photobombOverlay, false);
@@ -82,10 +84,10 @@ public class ShareScreenshotBehaviour : MonoBehaviour {
 
 	/// <summary>
 	/// Share button callback
-	/// Starts the share unless one is already running
+	/// Starts the share unless one is already running or NativeShare is not set up yet
 	/// </summary>
 	public void OnShareButtonTap() {
-		if (shareCoroutine != null) {
+		if (shareCoroutine != null || nativeShare == null) {
 			return;
 		}
 
@@ -108,10 +110,17 @@ public class ShareScreenshotBehaviour : MonoBehaviour {
 	}
 
 	void OnDisable() {
-		// Stopping mid-share clears the handle so a later tap can start again.
+		// Stopping mid-share gives the camera back its screen, shows the button again and clears the
+		// handle so a later tap can start again.
 		if (shareCoroutine != null) {
 			StopCoroutine(shareCoroutine);
 			shareCoroutine = null;
+			if (Camera.main != null && Camera.main.targetTexture != null) {
+				Destroy(Camera.main.targetTexture);
+				Camera.main.targetTexture = null;
+			}
+			ShowElement(screenShotButton, true);
+			ShowElement(photobombOverlay, false);
 		}
 	}
 }

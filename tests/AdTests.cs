@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -29,6 +30,23 @@ public class AdTests
         Engine.Run(2);
         Assert.Equal(30, player.GetCoins());
         Assert.Null(FlyingButton());
+    }
+
+    [Fact]
+    public void AFlyingAdButtonWhoseAdRunsOutGoesAndComesBackOnceAdsAreReadyAgain()
+    {
+        Game.NewPlayer();
+        Engine.RunSeconds(31f);
+        Assert.NotNull(FlyingButton());
+
+        // The ad network has no ad left for a while.
+        FieldInfo adsReady = typeof(AdManager).GetField("initialized", BindingFlags.Instance | BindingFlags.NonPublic);
+        adsReady.SetValue(Singleton<AdManager>.Instance, false);
+        Engine.RunSeconds(2f);
+        Assert.Null(FlyingButton());
+        Singleton<AdManager>.Instance.Initialize();
+        // The next one within the longest wait, 120 seconds (50 frames a second).
+        Assert.True(Engine.RunUntil(() => FlyingButton() != null, 6100));
     }
 
     [Fact]

@@ -137,6 +137,21 @@ public class StoreTests
         Assert.Null(GameObject.Find(Online));
     }
 
+    [Fact]
+    public void RetryingOnlineWhileOnlineIsNotAnsweredAsOffline()
+    {
+        Game.NewPlayer();
+        var heard = new System.Collections.Generic.List<bool>();
+        InitializationManager.GoingOnline listen = heard.Add;
+        Singleton<InitializationManager>.Instance.OnGoingOnline += listen;
+        PopupStoreController store = Game.Popup<PopupStoreController>("PopupStore");
+        store.ButtonOnline();
+        store.ButtonOnline();
+        Engine.Run(2);
+        Singleton<InitializationManager>.Instance.OnGoingOnline -= listen;
+        Assert.DoesNotContain(false, heard);
+    }
+
     /// <summary>The store row that gives this amount.</summary>
     static StoreItemController Row(string amount)
     {
