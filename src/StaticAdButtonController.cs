@@ -117,4 +117,14 @@ public class StaticAdButtonController : MonoBehaviour
     {
         watchAdBehaviour.OpenConfirmationPopup(Singleton<AdCoinsManager>.Instance.GetCoinsAmountPerToysOwned());
     }
+
+    void OnDestroy()
+    {
+        // The managers outlive the scene, so a reloaded scene's button is not left subscribed.
+        if (Singleton<EggManager>.Instance != null)
+            Singleton<EggManager>.Instance.hasNextFreeSlot -= ShowAdButton;
+
+        if (Singleton<AdManager>.Instance != null)
+            Singleton<AdManager>.Instance.onAdsAreReady -= AdsAreReady;
+    }
 }
