@@ -230,19 +230,19 @@ public class PlayerManager : Singleton<PlayerManager> {
         else
         {
             JsonTextReader reader = new JsonTextReader(new StringReader(OnlineDataString));
-            this.player = serializer.Deserialize<PlayerData>(reader);
+            PlayerData online = serializer.Deserialize<PlayerData>(reader);
             if (File.Exists(pathToPlayerJSON))
             {
                 PlayerData dataLocal = GetDataFromJsonFile();
-                Debug.Log(dataLocal.LastSavedTime + " " + player.LastSavedTime);
+                Debug.Log(dataLocal.LastSavedTime + " " + online.LastSavedTime);
                 // When the local save is newer, the cloud data is parked in dataRetained and the
                 // player chooses in a popup; nothing is saved or initialized until
                 // ReplacePlayerDataByUser runs.
-                if (dataLocal.LastSavedTime > player.LastSavedTime)
+                if (dataLocal.LastSavedTime > online.LastSavedTime)
                 {
                     this.dataRetained = OnlineDataString;
 
-                    PopupConflictingDataController.Init(dataLocal, player);
+                    PopupConflictingDataController.Init(dataLocal, online);
                     PopupConflictingDataController.Show();
                     return;
                 }
@@ -251,8 +251,9 @@ public class PlayerManager : Singleton<PlayerManager> {
             {
                 // With no local file the cloud copy is stamped now, so the save check below does
                 // not compare against an older cloud time.
-                this.player.LastSavedTime = System.DateTime.Now;
+                online.LastSavedTime = System.DateTime.Now;
             }
+            this.player = online;
         }
         this.SavePlayer();
         this.InitializePlayer();

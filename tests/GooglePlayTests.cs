@@ -100,6 +100,8 @@ public class GooglePlayTests
         Assert.Equal("SplashScene", SceneManager.GetActiveScene().name);
         Assert.False(Singleton<InitializationManager>.Instance.IsReady());
         Assert.Equal("Online save: 1 toys. This device: 3 toys. Which one do you keep?", GameObject.Find(Ask + "/content").GetComponent<Text>().text);
+        // Until the answer the game keeps this device's save.
+        Assert.Equal(3, player.GetcollectedToys().Count);
 
         // "This device", then back to the choice, then "online", confirmed.
         Game.Press(Ask + "/Popup/NoButton");
