@@ -132,8 +132,8 @@ public class Reward : BaseDAO
         List<Reward> rewardList = GetRewardsById(key);
         List<Reward> returnReward = new List<Reward>();
 
-        // Asking for more rewards than the id has exhausts the list before the loop ends.
-        for (; amount > 0; amount--)
+        // Asking for more rewards than the id has stops once the list is exhausted.
+        for (; amount > 0 && rewardList.Count > 0; amount--)
         {
             // Weights are recomputed each pass because the list shrinks after every pick.
             List<int> weightList = rewardList.Select(x => x.weight).ToList();

@@ -37,7 +37,8 @@ public class RewardTests
     {
         PlayerManager player = Game.NewPlayer();
         int coins = player.GetCoins();
-        Singleton<RewardManager>.Instance.RewardPlayerRandomAmountOfRewards("REWARD_DEBUG", 4);
+        // One more than the id has: each of its four is drawn once.
+        Singleton<RewardManager>.Instance.RewardPlayerRandomAmountOfRewards("REWARD_DEBUG", 5);
         Engine.Run(2);
         // Drawn in any order, the hat among them: each close must bring the next one.
         for (int i = 0; i < 4; i++)
