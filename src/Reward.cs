@@ -75,11 +75,12 @@ public class Reward : BaseDAO
     private static Dictionary<string, int> rewardsWeightById = new Dictionary<string, int>();
 
     /// <summary>
-    /// Appends rather than rebuilds, so a second call adds every reward again and doubles the lists
-    /// and the weight sums.
+    /// Rebuilds both maps, so a second call does not add every reward again.
     /// </summary>
     private static void ProcessAllRewards ()
     {
+        Reward.rewardsById.Clear();
+        Reward.rewardsWeightById.Clear();
         List<Reward> allRewards = Reward.Create(DAO.GetAllFromCategoryNameList("Rewards", "Reward"));
         foreach (Reward d in allRewards)
         {
@@ -152,8 +153,6 @@ public class Reward : BaseDAO
     /// </summary>
     public static void Prefetch ()
     {
-        // Calling this after GetRewardsById has already loaded the data adds every reward a second
-        // time.
         ProcessAllRewards();
     }
 
