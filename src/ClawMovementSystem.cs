@@ -59,7 +59,7 @@ public class ClawMovementSystem : ReactiveSystem {
                 x = -1;
             }
 
-            player.ReplaceDirection(new Vector3(x, player.direction.value.y, player.direction.value.x));
+            player.ReplaceDirection(new Vector3(x, player.direction.value.y, player.direction.value.z));
             // Only the first touch that qualifies is applied per batch.
             break;
         }
