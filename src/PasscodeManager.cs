@@ -39,6 +39,7 @@ public class PasscodeManager : Singleton<PasscodeManager>
             return PasscodeStatus.INVALID;
         }
         Passcode passCode = Passcode.Create(tempJson);
+        Singleton<AnalyticsManager>.Instance.PasscodeEntered(passcode);
         if (passCode != null)
         {
             Singleton<PlayerManager>.Instance.AddUsedPasscode(passcode);
@@ -48,7 +49,6 @@ public class PasscodeManager : Singleton<PasscodeManager>
 
             return PasscodeStatus.VALID;
         }
-        Singleton<AnalyticsManager>.Instance.PasscodeEntered(passcode);
         return PasscodeStatus.INVALID;
     }
 }
