@@ -13,6 +13,7 @@ public class RandomGenerator : Singleton<RandomGenerator>
     public void SetSeed(int seed)
     {
         Seed = seed;
+        seeded = false;
     }
 
     void CheckInstances()
