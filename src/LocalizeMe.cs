@@ -34,5 +34,13 @@ public class LocalizeMe : MonoBehaviour
         }
     }
 
+    private void OnDestroy()
+    {
+        if (Singleton<LocalizationManager>.Instance != null)
+        {
+            Singleton<LocalizationManager>.Instance.OnLanguageChange -= DoReplace;
+        }
+    }
+
 
 }
