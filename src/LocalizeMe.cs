@@ -30,7 +30,7 @@ public class LocalizeMe : MonoBehaviour
     {
         if (textToReplace != null)
         {
-            textToReplace.text = string.Format(Singleton<LocalizationManager>.Instance.GetLocalizationText(textToLocalize));
+            textToReplace.text = Singleton<LocalizationManager>.Instance.GetLocalizationText(textToLocalize);
         }
     }
 
