@@ -12,8 +12,10 @@ public class CoinManager : Singleton<CoinManager>
 
     void Start()
     {
-        // Every Start call appends the whole category again, so a second call leaves duplicate
-        // coins in the list.
+        if (this.ready)
+        {
+            return;
+        }
         LitJson.JsonData coinsJSON = DAO.GetAllFromCategoryName("Items", "Coin");
 
         foreach (LitJson.JsonData coinJSON in coinsJSON)
