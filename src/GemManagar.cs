@@ -15,6 +15,7 @@ public class GemManagar : Singleton<GemManagar>
 
     void Start()
     {
+        if (ready) return;
         var aux = DAO.GetAllFromCategoryName ("Items", "Gem");
         foreach (JsonData egg in aux)
         {
