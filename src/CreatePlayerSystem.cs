@@ -52,9 +52,10 @@ public class CreatePlayerSystem : ReactiveSystem, IInitializeSystem {
             _currentPlayerEntity = null;
         }
 
+        // Only the latest request makes a player, so two requests in one frame leave one.
         foreach (Entity entity in entities) {
-            GenerateNewPlayer(entity.createPlayer.value);
             entity.IsDestroy(true);
         }
+        GenerateNewPlayer(entities[entities.Count - 1].createPlayer.value);
     }
 }
