@@ -121,7 +121,7 @@ public class LoadingSceneManager : MonoBehaviour {
     }
 
     void FadeOut() {
-        DOTween.To(()=> _canvasGroup.alpha, x=> _canvasGroup.alpha = x, 1, fadeTime);
+        DOTween.To(()=> _canvasGroup.alpha, x=> _canvasGroup.alpha = x, 0, fadeTime);
     }
 
 }
