@@ -333,7 +333,10 @@ public class PlayerManager : Singleton<PlayerManager> {
         {
             this.player.elementsInSlot[index].time = time;
             //SAVE PLAYER
-            this.SavePlayer();
+            if (saving)
+            {
+                this.SavePlayer();
+            }
         } else
         {
             Debug.LogError("No egg at index " + index);
