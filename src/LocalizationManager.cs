@@ -69,7 +69,7 @@ public class LocalizationManager : Singleton<LocalizationManager>
             {
                 localizations.Add(item.key, item.GetType().GetField(language).GetValue(item).ToString());
             }
-            catch (Exception)
+            catch (ArgumentException)
             {
                 Debug.Log("Adding duplicate key: " + item.key);
             }
