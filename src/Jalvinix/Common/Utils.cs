@@ -26,7 +26,7 @@ namespace Jalvinix.Common
                         line = reader.ReadLine();
                         if (line != null)
                         {
-                            stringArq.Append(line);
+                            stringArq.AppendLine(line);
                         }
                     } while (line != null);
 
