@@ -37,7 +37,7 @@ namespace Jalvinix.Common
             catch (Exception ex)
             {
                 System.Console.WriteLine(ex.ToString());
-                return string.Empty;
+                throw;
             }
         }
 
