@@ -164,8 +164,9 @@ public class InitializationManager : Singleton<InitializationManager>
         NotificationManager.CancelAll();
     }
 
-    private void OnApplicationQuit()
+    private new void OnApplicationQuit()
     {
+        base.OnApplicationQuit();
     }
 
 
