@@ -9,6 +9,9 @@ public class StoreController : MonoBehaviour {
 
 	[SerializeField] private PopupStoreController psc = null;
 
+	// Init lists the PREMIUM items itself when it runs online.
+	private bool premiumListed;
+
 	IEnumerator Start() {
 		while (!Singleton<InitializationManager>.Instance.IsReady()) {
 			yield return null;
@@ -41,6 +44,7 @@ public class StoreController : MonoBehaviour {
 			Store item = Store.Create(json);
 			psc.AddItem(item);
 		}
+		premiumListed = Singleton<InitializationManager>.Instance.IsConnectionReady();
 
 		// If in-app purchases are unavailable, the gem store is hidden and the no-connection
 		// notice is shown.
@@ -51,12 +55,15 @@ public class StoreController : MonoBehaviour {
 
 	private void InitThingsWithInternet(bool online) {
 		if (online) {
-			// Only the PREMIUM items are added again here, since coin items were already listed in
-			// Init.
-			Store[] items = Store.Create(DAO.SearchInsideCategoryByFieldList("Store", "Store", "chargesType", "PREMIUM")).ToArray();
+			// Only the PREMIUM items are added here, since coin items were already listed in Init,
+			// and only if Init skipped them offline.
+			if (!premiumListed) {
+				Store[] items = Store.Create(DAO.SearchInsideCategoryByFieldList("Store", "Store", "chargesType", "PREMIUM")).ToArray();
 
-			foreach(Store item in items) {
-				psc.AddItem(item);
+				foreach(Store item in items) {
+					psc.AddItem(item);
+				}
+				premiumListed = true;
 			}
 
 			psc.ShowPremiumStore();

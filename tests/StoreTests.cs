@@ -128,10 +128,7 @@ public class StoreTests
         Game.Press("/Canvas/StoreButton");
         Assert.Null(Row("10"));
 
-        Game.Press(Online);
-        // Billing comes up with the connection.
-        Singleton<IAPController>.Instance.Init();
-        Engine.Run(3);
+        GoOnline();
         Assert.True(Singleton<InitializationManager>.Instance.IsConnectionReady());
         foreach (string gems in new[] { "10", "60", "400" }) Assert.NotNull(Row(gems));
         Assert.Null(GameObject.Find(Online));
@@ -150,6 +147,31 @@ public class StoreTests
         Engine.Run(2);
         Singleton<InitializationManager>.Instance.OnGoingOnline -= listen;
         Assert.DoesNotContain(false, heard);
+    }
+
+    [Fact]
+    public void GoingOnlineAfterAnOnlineStartListsNoPremiumRowTwice()
+    {
+        Game.NewPlayer();
+        // Online, but billing not up: the premium rows are listed and hidden behind the retry.
+        typeof(IAPController).GetField("m_StoreController", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        Game.ReloadMain();
+        Game.Press("/Canvas/StoreButton");
+        Assert.NotNull(GameObject.Find(Online));
+
+        GoOnline();
+        Assert.Single(Game.Popup("PopupStore").GetComponentsInChildren<StoreItemController>(), row => row.transform.Find("currencyValue").GetComponent<Text>().text == "10");
+        Assert.Null(GameObject.Find(Online));
+    }
+
+    /// <summary>The retry button, then billing coming up with the connection; the game goes online
+    /// once a run, so each test starts it anew.</summary>
+    static void GoOnline()
+    {
+        typeof(InitializationManager).GetField("startingInitThingsInternet", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Singleton<InitializationManager>.Instance, false);
+        Game.Press(Online);
+        Singleton<IAPController>.Instance.Init();
+        Engine.Run(3);
     }
 
     /// <summary>The store row that gives this amount.</summary>
