@@ -72,9 +72,11 @@ public class PopupCollectionContentController : PopupBaseController
         this.ownedToysAmount = ownedToysAmount;
 
         amountOfItems.text = string.Format("{0}/{1}", ownedToysAmount, totalToysAmount);
-        // Page count rounds up, e.g. 21 toys at 5x4=20 per page gives 2 pages; 0 toys gives 0
-        // pages.
-        amountOfPages = Mathf.CeilToInt((float)totalToysAmount / (float)toysPerPage);
+        // Page count rounds up, e.g. 21 toys at 5x4=20 per page gives 2 pages; 0 toys still gives
+        // 1 page, shown empty.
+        amountOfPages = Mathf.Max(1, Mathf.CeilToInt((float)totalToysAmount / (float)toysPerPage));
+        // A collection with fewer pages than the last one viewed opens on its last page.
+        currentPage = Mathf.Min(currentPage, amountOfPages);
 
         if (pageButtonControllers != null || pageButtonControllers.Count != 0)
         {
@@ -95,7 +97,8 @@ public class PopupCollectionContentController : PopupBaseController
             Instantiate(shelfPrefab, shelfContainer.transform, false);
         }
 
-        // Buttons are numbered from 1, and currentPage keeps its old value across Init calls.
+        // Buttons are numbered from 1, and currentPage keeps its old value across Init calls while
+        // the collection has that page.
         ShowAvailablePages(0, amountOfPages, currentPage);
         ShowPageToys(currentPage);
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -47,5 +48,23 @@ public class CollectionTests
         Assert.Equal(new[] { "TOY_101" }, grid.Cast<Transform>().Where(card => card.childCount > 0).Select(card => card.name));
         Assert.Equal(15, player.GetCoins());
         Game.Press(popup.Find("Popup/Panel/Close"));
+    }
+
+    [Fact]
+    public void ACollectionWithFewerPagesThanTheLastViewedOneOpensOnItsLastPage()
+    {
+        PlayerManager player = Game.NewPlayer();
+        // Four toys a page: the first machine's seven toys take two pages, the second's four one.
+        typeof(PopupCollectionContentController).GetField("rows", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Game.Popup<PopupCollectionContentController>("PopupCollection"), 1);
+        Transform popup = Game.Popup("PopupCollection").transform;
+        Game.Press("/Canvas/CollectionButton");
+        Game.Press(popup.Find("pageButtonsContainer").GetChild(1));
+        Game.Press(popup.Find("Popup/Panel/Close"));
+
+        player.SetCurrentMachine("MACHINE_0002");
+        Game.Press("/Canvas/CollectionButton");
+        Assert.True(Game.Shown("PopupCollection"));
+        Assert.Single(popup.Find("pageButtonsContainer").Cast<Transform>());
+        Assert.Equal(4, popup.Find("ToyCollection/GridContent").childCount);
     }
 }

@@ -116,6 +116,8 @@ namespace UnityEngine
         public static float Clamp01(float value) { return value < 0f ? 0f : value > 1f ? 1f : value; }
 
         public static int Min(int a, int b) { return a < b ? a : b; }
+
+        public static int Max(int a, int b) { return a > b ? a : b; }
     }
 
     public static class Random
