@@ -141,12 +141,14 @@ public class HatCollectionController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Destroy takes effect at end of frame, so the old cards still exist as children until then.
+    /// Destroy takes effect at end of frame, so the old cards are detached at once, or a lookup by
+    /// hat id would find them before the new cards.
     /// </summary>
     public void ClearAllHatsShown () {
         foreach (Transform child in GridContent.transform) {
             GameObject.Destroy (child.gameObject);
         }
+        GridContent.transform.DetachChildren ();
     }
 
 }

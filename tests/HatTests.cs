@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -67,6 +68,20 @@ public class HatTests
         player.GiveGems(1);
         Game.Press(Selector + "/HatCollection/GridContent/HAT_003");
         Assert.Equal(tint.originalColor, tint.textToTint.color);
+    }
+
+    [Fact]
+    public void ASelectorReopenedAfterBackMarksOnlyTheTappedCard()
+    {
+        Game.NewPlayer();
+        Game.Press("/Canvas/HatSelectorButton");
+        // Back hides the selector with its cards left in place.
+        Input.PressKey(KeyCode.Escape);
+        Engine.RunSeconds(0.3f);
+        OpenSelectorOn("HAT_001");
+
+        Transform grid = GameObject.Find(Selector + "/HatCollection/GridContent").transform;
+        Assert.Equal(new[] { "HAT_001" }, grid.Cast<Transform>().Where(card => card.Find("selectedGO").gameObject.activeSelf).Select(card => card.name));
     }
 
     /// <summary>Opens the hat selector from its button and taps the hat's card.</summary>

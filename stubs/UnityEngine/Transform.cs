@@ -83,6 +83,11 @@ namespace UnityEngine
             return t;
         }
 
+        public void DetachChildren()
+        {
+            foreach (Transform c in children.ToArray()) c.SetParent(null);
+        }
+
         public void SetAsLastSibling()
         {
             if (parentT == null) return;
