@@ -48,8 +48,10 @@ public class PopupGetCoinController : PopupBaseController
 		Instantiate(Resources.Load(coin.assetPath) as GameObject, coinImage.transform, false);
 		_text.text = coin.coinsAmount.ToString();
 		
-		// Show
-		ToggleVisibility();
+		// Show, unless already shown, as when the ad's bonus comes in on this popup
+		if (!IsVisible()) {
+			ToggleVisibility();
+		}
 
 		// The boost button only appears when an ad can actually be shown and the tutorial is
 		// finished.
