@@ -50,13 +50,15 @@ public class TimerBehaviour : MonoBehaviour
     }
 
     /// <summary>
-    /// totalTime is the denominator of the slider fill. E.g. 30 s remaining of 60 gives 0.5.
+    /// totalTime is the denominator of the slider fill. E.g. 30 s remaining of 60 gives 0.5. A
+    /// countdown still running is stopped first, so only the new one raises OnTimerReachedZero.
     /// </summary>
     public void StartCountdown(System.DateTime whenShouldItFinish, float totalTime)
     {
         this.whenShouldItFinish = whenShouldItFinish;
         this.totalTime = totalTime;
 
+        StopTimer();
         StartCoroutine(ManageCountdown());
     }
 

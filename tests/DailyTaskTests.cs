@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -47,6 +48,20 @@ public class DailyTaskTests
         CloseReward();
         Assert.True(Wealth(player) > wealth);
         Assert.Null(Rewards.Find(Game.Shown));
+    }
+
+    [Fact]
+    public void TheResetCountdownRestartedByReopeningTheTasksEndsOnce()
+    {
+        PlayerManager player = Game.NewPlayer();
+        int ends = 0;
+        Game.Popup("PopupDailyTasks").GetComponent<TimerBehaviour>().OnTimerReachedZero += () => ends++;
+        Game.Press("/Canvas/DailyTaskButton");
+        Game.Press(Popup + "Popup/Panel/Close");
+        player.player.timeToResetDailyTasks = DateTime.Now;
+        Game.Press("/Canvas/DailyTaskButton");
+        Engine.RunSeconds(0.5f);
+        Assert.Equal(1, ends);
     }
 
     /// <summary>Coins, gems, toys and hats together: any reward raises it.</summary>
