@@ -40,6 +40,9 @@ public class WorldSelectMachineController : MonoBehaviour
     private string currentSelectedMachineId;
     private int currentSelectedMachineIndex = -1;
 
+    // The paper's Y scale before any name animation, which squashes it to zero and returns it here.
+    private float originalHeight;
+
     IEnumerator Start()
     {
         while(!Singleton<InitializationManager>.Instance.IsReady())
@@ -47,6 +50,7 @@ public class WorldSelectMachineController : MonoBehaviour
             yield return null;
         }
 
+        originalHeight = paperCanvas.transform.localScale.y;
         SelectMachine(Singleton<PlayerManager>.Instance.GetCurrentMachine());
     }
 
@@ -124,9 +128,6 @@ public class WorldSelectMachineController : MonoBehaviour
 
     private void ChangeMachineNameInPaper(string machineId)
     {
-        // The original Y scale is stored so the paper returns to it after being squashed to zero.
-        float originalHeight = paperCanvas.transform.localScale.y;
-
         Sequence mySequence = DOTween.Sequence();
         mySequence.SetLoops(1);
 

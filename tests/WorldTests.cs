@@ -36,6 +36,17 @@ public class WorldTests
     }
 
     [Fact]
+    public void TheNamePaperGrowsBackAfterQuickTurns()
+    {
+        Game.NewPlayer();
+        Game.Press("/Canvas/WorldButton");
+        Game.Press("/Canvas/WorldSelect/RightButton");
+        Game.Press("/Canvas/WorldSelect/LeftButton");
+        Engine.RunSeconds(1f);
+        Assert.Equal(1f, GameObject.Find("/Canvas/WorldSelect/WorldSelectMachine/paperCanvas").transform.localScale.y);
+    }
+
+    [Fact]
     public void LockedMachineExplainsItsToysAndIsNotMadeCurrent()
     {
         PlayerManager player = Game.NewPlayer();
