@@ -48,6 +48,14 @@ public class CurrenciesController : MonoBehaviour {
         Singleton<PlayerManager>.Instance.OnChangeCoins += ChangeCoinsLabel;
         Singleton<PlayerManager>.Instance.OnChangePremiumCurrency += ChangePremiumCurrencyLabel;
     }
+
+    void OnDestroy () {
+        // The player manager outlives the scene, so the labels of a destroyed bar leave its events.
+        if (Singleton<PlayerManager>.Instance != null) {
+            Singleton<PlayerManager>.Instance.OnChangeCoins -= ChangeCoinsLabel;
+            Singleton<PlayerManager>.Instance.OnChangePremiumCurrency -= ChangePremiumCurrencyLabel;
+        }
+    }
     
     public void AddCurrencies(){
         Util.OpenStore();

@@ -29,8 +29,7 @@ public class NotEnoughCoinsTextTinting : MonoBehaviour {
 	public Currencies currencyToCheck;
 
  	/// <summary>
- 	/// These handlers are never removed, so they keep running after the object is disabled or
- 	/// destroyed.
+ 	/// These handlers are removed in OnDisable, which also runs when the object is destroyed.
  	/// </summary>
  	void OnEnable() {
         // Update color for insurance
@@ -46,6 +45,14 @@ public class NotEnoughCoinsTextTinting : MonoBehaviour {
         }
 
         UpdateColor();
+	}
+
+	void OnDisable() {
+		// Both are removed, since currencyToCheck may have changed since OnEnable.
+		if (Singleton<PlayerManager>.Instance != null) {
+			Singleton<PlayerManager>.Instance.OnChangeCoins -= _CoinsChangedProxy;
+			Singleton<PlayerManager>.Instance.OnChangePremiumCurrency -= _GemsChangedProxy;
+		}
 	}
 
 	private void UpdateColor() {

@@ -26,4 +26,21 @@ public class CurrencyBarTests
         Assert.Equal("70", coins.text);
         Assert.Equal("5", gems.text);
     }
+
+    [Fact]
+    public void TheBarAndAPriceTintOfAReplacedSceneFollowTheBalancesNoMore()
+    {
+        PlayerManager player = Game.NewPlayer();
+        Text coins = GameObject.Find("/Canvas/Currencies/Coins").GetComponent<Text>();
+        Game.Press("/Canvas/HatSelectorButton");
+        Game.Press("/Canvas/PopupController/PopupHatSelector/HatCollection/GridContent/HAT_002");
+        NotEnoughCoinsTextTinting tint = Game.Popup("PopupHatSelector").GetComponentsInChildren<NotEnoughCoinsTextTinting>()[0];
+        Assert.Equal(tint.notEnoughColor, tint.textToTint.color);
+
+        Game.ReloadMain();
+        player.GiveCoins(290);
+        Engine.RunSeconds(1.5f);
+        Assert.Equal("10", coins.text);
+        Assert.Equal(tint.notEnoughColor, tint.textToTint.color);
+    }
 }
