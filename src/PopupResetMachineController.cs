@@ -62,7 +62,7 @@ public class PopupResetMachineController : PopupBaseController
         }
 
 		// The machine is loaded only after initialization; until then it stays null, and
-		// ChargeGemsAndResetTheMachine loads it itself if needed.
+		// RefreshResettingContents and ChargeGemsAndResetTheMachine load it themselves if needed.
 		machine = Machine.Create(DAO.SearchInsideCategoryByField("Areas", "Machine", "id", Singleton<PlayerManager>.Instance.GetCurrentMachine()));
 
 		this.RefreshResettingContents();
@@ -87,6 +87,10 @@ public class PopupResetMachineController : PopupBaseController
 		else
 		{
 			DisplayFreeElements(false);
+
+			if(machine == null) {
+				machine = Machine.Create(DAO.SearchInsideCategoryByField("Areas", "Machine", "id", Singleton<PlayerManager>.Instance.GetCurrentMachine()));
+			}
 
 			if(notEnoughTextTinting != null) {
 				notEnoughTextTinting.currencyToCheck = Util.CurrencyWithId(machine.resetCurrency);
