@@ -76,14 +76,15 @@ public class PopupSpeedUpEggHatchingController : PopupBaseController {
 		priceText.text = coinCost.ToString();
 
 		// The egg shown is a fresh copy of the item prefab, so from here on the local
-		// itemController is the copy, not the slot's item stored in the field.
+		// itemController is the copy, not the slot's item stored in the field, which gives the
+		// copy its slot.
 		GameObject go = Instantiate(itemPrefab, eggTransform, false);
 		itemController = go.GetComponent<ItemController>();
 		if (itemController != null) {
 			itemController.InitWithLivingInstance(
 				eggInstance,
 				eggInstance.eggTimeDefinition,
-				itemController.sbc
+				this.itemController.sbc
 			);
 			if (itemController.timerBehaviour != null) {
 				// When the copy's timer hits zero there is nothing left to buy, so the popup
