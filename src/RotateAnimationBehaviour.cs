@@ -19,8 +19,8 @@ public class RotateAnimationBehaviour : MonoBehaviour
     private Sequence infiniteSequence;
 
     /// <summary>
-    /// The sequence is created once and loops forever, while the four steps are appended on every
-    /// enable.
+    /// The sequence and its four steps are created once and loop forever; a later enable plays it
+    /// again.
     /// </summary>
     private void OnEnable()
     {
@@ -28,29 +28,29 @@ public class RotateAnimationBehaviour : MonoBehaviour
         {
             infiniteSequence = DOTween.Sequence();
             infiniteSequence.SetLoops(-1);
+
+            // A negative Z angle turns clockwise in Unity's 2D view.
+            float angleMultiplier = clockwise ? -90 : 90;
+
+            var rot1 = objectToRotate.transform.DOLocalRotate(new Vector3(0, 0, transform.localRotation.z + angleMultiplier), rotationDuration).SetEase(Ease.InOutElastic);
+            var rot2 = objectToRotate.transform.DOLocalRotate(new Vector3(0, 0, transform.localRotation.z + (angleMultiplier * 2)), rotationDuration).SetEase(Ease.InOutElastic);
+            var rot3 = objectToRotate.transform.DOLocalRotate(new Vector3(0, 0, transform.localRotation.z + (angleMultiplier * 3)), rotationDuration).SetEase(Ease.InOutElastic);
+            var rot4 = objectToRotate.transform.DOLocalRotate(new Vector3(0, 0, 0), rotationDuration).SetEase(Ease.InOutElastic);
+
+            infiniteSequence.Append(rot1);
+            // Pads each step so every quarter turn takes one second. E.g. a rotationDuration of 0.6
+            // leaves a 0.4 s pause.
+            infiniteSequence.AppendInterval(1 - rotationDuration);
+
+            infiniteSequence.Append(rot2);
+            infiniteSequence.AppendInterval(1 - rotationDuration);
+
+            infiniteSequence.Append(rot3);
+            infiniteSequence.AppendInterval(1 - rotationDuration);
+
+            infiniteSequence.Append(rot4);
+            infiniteSequence.AppendInterval(1 - rotationDuration);
         }
-
-        // A negative Z angle turns clockwise in Unity's 2D view.
-        float angleMultiplier = clockwise ? -90 : 90;
-
-        var rot1 = objectToRotate.transform.DOLocalRotate(new Vector3(0, 0, transform.localRotation.z + angleMultiplier), rotationDuration).SetEase(Ease.InOutElastic);
-        var rot2 = objectToRotate.transform.DOLocalRotate(new Vector3(0, 0, transform.localRotation.z + (angleMultiplier * 2)), rotationDuration).SetEase(Ease.InOutElastic);
-        var rot3 = objectToRotate.transform.DOLocalRotate(new Vector3(0, 0, transform.localRotation.z + (angleMultiplier * 3)), rotationDuration).SetEase(Ease.InOutElastic);
-        var rot4 = objectToRotate.transform.DOLocalRotate(new Vector3(0, 0, 0), rotationDuration).SetEase(Ease.InOutElastic);
-
-        infiniteSequence.Append(rot1);
-        // Pads each step so every quarter turn takes one second. E.g. a rotationDuration of 0.6
-        // leaves a 0.4 s pause.
-        infiniteSequence.AppendInterval(1 - rotationDuration);
-
-        infiniteSequence.Append(rot2);
-        infiniteSequence.AppendInterval(1 - rotationDuration);
-
-        infiniteSequence.Append(rot3);
-        infiniteSequence.AppendInterval(1 - rotationDuration);
-
-        infiniteSequence.Append(rot4);
-        infiniteSequence.AppendInterval(1 - rotationDuration);
 
         StartRotation();
     }
