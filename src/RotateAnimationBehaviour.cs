@@ -55,9 +55,12 @@ public class RotateAnimationBehaviour : MonoBehaviour
         StartRotation();
     }
 
+    /// <summary>
+    /// Pauses the sequence, so StartRotation or a later enable plays it on.
+    /// </summary>
     public void StopRotation()
     {
-        infiniteSequence?.Kill();
+        infiniteSequence?.Pause();
     }
 
     public void StartRotation()

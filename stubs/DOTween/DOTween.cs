@@ -71,7 +71,7 @@ namespace DG.Tweening
         {
             foreach (Tween t in live.ToArray())
             {
-                if (t.killed)
+                if (t.killed || t.paused)
                 {
                     continue;
                 }
@@ -99,7 +99,7 @@ namespace DG.Tweening
         internal int loops = 1, loop = -1;
         internal Ease ease = Ease.Linear;
         internal TweenCallback onComplete;
-        internal bool started, done, killed;
+        internal bool started, done, killed, paused;
 
         internal float FullDuration
         {

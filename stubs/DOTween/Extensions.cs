@@ -240,9 +240,17 @@ namespace DG.Tweening
 
     public static class TweenExtensions
     {
-        /// <summary>Tweens play as soon as they are made; a killed one stays killed.</summary>
+        /// <summary>Tweens play as soon as they are made; Play goes on with a paused one; a killed one
+        /// stays killed.</summary>
         public static T Play<T>(this T t) where T : Tween
         {
+            t.paused = false;
+            return t;
+        }
+
+        public static T Pause<T>(this T t) where T : Tween
+        {
+            t.paused = true;
             return t;
         }
 
