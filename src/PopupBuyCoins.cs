@@ -79,7 +79,7 @@ public class PopupBuyCoins : PopupBaseController
         }
 
         //Sets proper currency icon in pay button
-        DisplayProperCurrencyInPayButton(item.chargesType == "GEM" ? Currencies.GEM : Currencies.RUPEES);
+        DisplayProperCurrencyInPayButton(item.chargesType == "GEM" ? Currencies.GEM : (item.chargesType == "COIN" ? Currencies.COIN : Currencies.RUPEES));
     }
 
     /// <summary>
