@@ -133,12 +133,15 @@ public class PopupBuyCoins : PopupBaseController
 
     public void BuyCoins()
     {
-        // The barter action runs once and is then cleared, so a second tap goes down the
-        // store-item path.
+        // The barter action is cleared once it has closed the popup; while the popup stays open, a
+        // second tap runs it again instead of going down the store-item path.
         if(onPayButtonTap != null)
         {
             onPayButtonTap();
-            onPayButtonTap = null;
+            if (!IsVisible())
+            {
+                onPayButtonTap = null;
+            }
             return;
         }
 
