@@ -12,8 +12,7 @@ public class NotifyController : MonoBehaviour
             yield return null;
         }
 
-        // OnNotifyButton is never unsubscribed in OnDestroy, so a destroyed instance can still be
-        // called; the this == null check in Notify guards that case.
+        // Both handlers are removed in OnDestroy.
         Singleton<NotificationButtonManager>.Instance.OnNotifyButton += Notify;
         if (button == NotificationButtonManager.NotifyButtons.ANY_NOTIFICATION)
         {
@@ -74,6 +73,7 @@ public class NotifyController : MonoBehaviour
     {
         if (Singleton<NotificationButtonManager>.Instance != null)
         {
+            Singleton<NotificationButtonManager>.Instance.OnNotifyButton -= Notify;
             Singleton<NotificationButtonManager>.Instance.OnSpecialNotifyButton -= SpecialNotify;
         }
     }
