@@ -35,8 +35,16 @@ public class TutorialController : MonoBehaviour
             ptc.ToggleVisibility();
             ToggleVisibilityOfTutorialObjects(false);
         }
-        // Subscribed even when the tutorial is already done; nothing ever unsubscribes it.
+        // Subscribed even when the tutorial is already done; OnDestroy unsubscribes it.
         Singleton<PlayerManager>.Instance.OnTutorialDone += TutorialDone;
+    }
+
+    void OnDestroy()
+    {
+        if (Singleton<PlayerManager>.Instance != null)
+        {
+            Singleton<PlayerManager>.Instance.OnTutorialDone -= TutorialDone;
+        }
     }
 
     private void ToggleVisibilityOfTutorialObjects(bool toggle)
