@@ -47,6 +47,8 @@ public class TaskController : MonoBehaviour
         descriptionKey = description;
         // Looks up the task type's title, description and icon by the task's taskType.
         taskConfig = TaskTypeConfig.Create(DAO.SearchInsideCategoryByField("Tasks", "TaskTypeConfig", "taskType", task.taskType));
+        // A repeated Init replaces the icon rather than adding a second one.
+        Jalvinix.Common.Utils.RemoveAllChildren(iconTransform);
         Instantiate(Resources.Load(taskConfig.icon) as GameObject, iconTransform, false);
 
         // Removing before adding keeps a repeated Init from subscribing twice, which would run
