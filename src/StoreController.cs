@@ -24,6 +24,13 @@ public class StoreController : MonoBehaviour {
 		Init();
 	}
 
+	void OnDestroy() {
+		// The initialization manager outlives the scene, so a destroyed store leaves its event.
+		if (Singleton<InitializationManager>.Instance != null) {
+			Singleton<InitializationManager>.Instance.OnGoingOnline -= InitThingsWithInternet;
+		}
+	}
+
 	public void OpenStore() {
 		// The popup is looked up lazily if OpenStore is called before Start has run Init.
 		if (popupStore == null) {
