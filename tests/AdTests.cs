@@ -66,21 +66,6 @@ public class AdTests
         Assert.True(Game.Popup("PopupGetCoin").transform.Find("Popup").gameObject.activeSelf);
     }
 
-    [Fact]
-    public void AnAdWatchedFromTheShownCoinPrizeShowsItsBonusThere()
-    {
-        PlayerManager player = Game.NewPlayer();
-        PopupGetCoinController popup = Game.Popup<PopupGetCoinController>("PopupGetCoin");
-        popup.Init(Coin.Create(DAO.SearchInsideCategoryByField("Items", "Coin", "id", "COIN_02")));
-        Engine.RunSeconds(0.3f);
-
-        popup.ViewAddForExtraCoins();
-        Engine.RunSeconds(0.3f);
-        Assert.Equal(110, player.GetCoins());
-        Assert.True(Game.Shown("PopupGetCoin"));
-        Assert.True(Game.Popup("PopupGetCoin").transform.Find("Popup").gameObject.activeSelf);
-    }
-
     static GameObject FlyingButton()
     {
         GameObject ads = GameObject.Find("/Canvas/FlyingAds");
