@@ -22,8 +22,8 @@ public class PlaceItemsInSpawnPointSystem : ReactiveSystem {
             else {
                 // At least one spawn point must exist. Integer Random.Range excludes the max, so
                 // with 3 points the index is 0, 1 or 2.
-                Entity[] entities1 = _spawnPoints.GetEntities();
-                Entity chosenEntity = entities1[Random.Range(0, entities1.Length)];
+                Entity[] spawnPoints = _spawnPoints.GetEntities();
+                Entity chosenEntity = spawnPoints[Random.Range(0, spawnPoints.Length)];
                 // Only the position is set, so the prefab's rotation stays.
                 entity.view.value.position = chosenEntity.position.value;
             }
