@@ -15,23 +15,23 @@ namespace Entitas {
         /// <summary>
         /// The last object pushed is the first handed out.
         /// </summary>
-        readonly Stack<T> _context;
+        readonly Stack<T> _objectPool;
 
         public ObjectPool(Func<T> factoryMethod, Action<T> resetMethod = null) {
             _factoryMethod = factoryMethod;
             _resetMethod = resetMethod;
-            _context = new Stack<T>();
+            _objectPool = new Stack<T>();
         }
 
         public T Get() {
             // An empty pool falls back to the factory, so Get always returns an object.
-            return _context.Count == 0 ? _factoryMethod() : _context.Pop();
+            return _objectPool.Count == 0 ? _factoryMethod() : _objectPool.Pop();
         }
 
         public void Push(T obj) {
             // Reset runs on push, so objects taken from the pool are already reset.
             if(_resetMethod != null) _resetMethod(obj);
-            _context.Push(obj);
+            _objectPool.Push(obj);
         }
     }
 }
