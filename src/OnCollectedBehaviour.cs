@@ -14,9 +14,9 @@ public class OnCollectedBehaviour : MonoBehaviour
         if (transformOverride == null)
             transformOverride = transform;
 
-		GameObject currenciesController = GameObject.Find("/Canvas/Currencies/");
-		if(currenciesController != null) {
-			CurrenciesController cc = currenciesController.GetComponent<CurrenciesController>();
+		GameObject currencies = GameObject.Find("/Canvas/Currencies/");
+		if(currencies != null) {
+			CurrenciesController cc = currencies.GetComponent<CurrenciesController>();
 			if(cc != null) {
                 cc.SetFromFlyingCurrencyTransform(transformOverride, false,currency);
 			}
