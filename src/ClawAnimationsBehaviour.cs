@@ -4,13 +4,13 @@ using Entitas;
 public class ClawAnimationsBehaviour : BaseBehaviour, IGrabbingPhaseListener, IFallingPhaseListener, IMovingPhaseListener
 {
     [SerializeField] Animator _animator;
-    Entity thisEntity;
+    Entity listenerEntity;
 
     public override void Init()
     {
         // Listeners sit on a separate entity tagged with the parent id, so this claw's animations
         // do not use the claw entity's own listener slots.
-        thisEntity = Contexts.sharedInstance.game.CreateEntity().AddGrabbingPhaseListener(this).
+        listenerEntity = Contexts.sharedInstance.game.CreateEntity().AddGrabbingPhaseListener(this).
                  AddFallingPhaseListener(this).
                  AddMovingPhaseListener(this).
                  AddParentEntityId(_link.entity.entityId.value);
@@ -35,8 +35,8 @@ public class ClawAnimationsBehaviour : BaseBehaviour, IGrabbingPhaseListener, IF
     {
         // The listener entity is marked for destruction with the view, so no listener outlives the
         // animator.
-        if (thisEntity != null && thisEntity.hasParentEntityId){
-            thisEntity.IsDestroy(true);
+        if (listenerEntity != null && listenerEntity.hasParentEntityId){
+            listenerEntity.IsDestroy(true);
         }
     }
 }
