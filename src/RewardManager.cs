@@ -7,8 +7,8 @@ using UnityEngine.UI;
 public class RewardManager: Singleton<RewardManager>
 {
     private bool ready;
-    PopupGetCoinController pugcc;
-    PopupGetGemController puggc;
+    PopupGetCoinController popupGetCoin;
+    PopupGetGemController popupGetGem;
     List<Action> queue = new List<Action>();
 
     public RewardManager ()
@@ -40,11 +40,11 @@ public class RewardManager: Singleton<RewardManager>
     /// </summary>
     void RewardPlayer(List<Reward> rewards)
     {
-        pugcc = Singleton<PopupManager>.Instance.GetPopup("PopupGetCoin").GetComponent<PopupGetCoinController>();
-        puggc = Singleton<PopupManager>.Instance.GetPopup("PopupGetGem").GetComponent<PopupGetGemController>();
+        popupGetCoin = Singleton<PopupManager>.Instance.GetPopup("PopupGetCoin").GetComponent<PopupGetCoinController>();
+        popupGetGem = Singleton<PopupManager>.Instance.GetPopup("PopupGetGem").GetComponent<PopupGetGemController>();
         Debug.Log("Giving away " + rewards.Count + " rewards");
-        // s turns true once a reward action has run, sending every later reward to the queue.
-        bool s = false;
+        // rewardShown turns true once a reward action has run, sending every later reward to the queue.
+        bool rewardShown = false;
         
         foreach (Reward reward in rewards)
         {
@@ -55,15 +55,15 @@ public class RewardManager: Singleton<RewardManager>
                     action = () =>
                         {
                             Coin coin = Coin.Create(DAO.SearchInsideCategoryByField("Items", "Coin", "id", reward.itemId));
-                            Debug.Log(pugcc.name);
-                            pugcc.Init(coin, false, true);
+                            Debug.Log(popupGetCoin.name);
+                            popupGetCoin.Init(coin, false, true);
                         };
                     break;
                 case "GEMS":
                     action =  () =>
                     {
                         Gem gem = Gem.Create(DAO.SearchInsideCategoryByField("Items", "Gem", "id", reward.itemId));
-                        puggc.Init(gem);
+                        popupGetGem.Init(gem);
                         // Gems are granted here; the coin case only initializes its popup with the
                         // coin.
                         Singleton<PlayerManager>.Instance.GiveGems(gem.gemsAmount);
@@ -98,7 +98,7 @@ public class RewardManager: Singleton<RewardManager>
             }
             if (action != null)
             {
-                if (s)
+                if (rewardShown)
                 {
                     Debug.Log("queuing");
                     queue.Add(action);
@@ -107,7 +107,7 @@ public class RewardManager: Singleton<RewardManager>
                 {
                     Debug.Log("Invoking");
                     action.Invoke();
-                    s = true;
+                    rewardShown = true;
                 }
             }
         }
