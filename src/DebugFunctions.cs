@@ -10,13 +10,13 @@ public class DebugFunctions : MonoBehaviour {
 
 	public void ShowAd()
 	{
-		Action<bool> ss = (result) => {
+		Action<bool> onResult = (result) => {
 			if (result)
 				Debug.Log("Ad viewed!");
 			else
 				Debug.Log("Ad cancelled");
 		};
-		Singleton<AdManager>.Instance.RewardWithAd(ss);
+		Singleton<AdManager>.Instance.RewardWithAd(onResult);
 	}
 
 	public void DeleteProfile()

@@ -89,16 +89,16 @@ public class NotificationButtonManager : Singleton<NotificationButtonManager>
     /// </summary>
     void SpecialRemoveNotify()
     {
-        bool flag = false;
+        bool otherNotified = false;
         foreach(KeyValuePair<NotificationButtonManager.NotifyButtons, bool> pair in NotifiedButtons)
         {
             if(pair.Key != NotifyButtons.ANY_NOTIFICATION)
             {
-                flag = flag || pair.Value;
+                otherNotified = otherNotified || pair.Value;
             }
         }
 
-        if (!flag)
+        if (!otherNotified)
         {
             NotifiedButtons[NotifyButtons.ANY_NOTIFICATION] = false;
             if (OnSpecialNotifyButton != null)

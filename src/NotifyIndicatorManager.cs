@@ -59,12 +59,12 @@ public class NotifyIndicatorManager : Singleton<NotifyIndicatorManager>
         }
     }
     
-    public void Remove(string go)
+    public void Remove(string id)
     {
-        if (IndicatorIconsAvailableGO.ContainsKey(go))
+        if (IndicatorIconsAvailableGO.ContainsKey(id))
         {
-            Destroy(IndicatorIconsAvailableGO[go]);
-            IndicatorIconsAvailableGO.Remove(go);
+            Destroy(IndicatorIconsAvailableGO[id]);
+            IndicatorIconsAvailableGO.Remove(id);
         }
     }
 
