@@ -18,9 +18,9 @@ public class DailyTaskManager : Singleton<DailyTaskManager>
         allTasks.Clear();
 
         data = DAO.GetAllFromCategoryName("Tasks", "Task");
-        foreach (JsonData aux in data)
+        foreach (JsonData taskJson in data)
         {
-            Task atask = Task.Create(aux);
+            Task atask = Task.Create(taskJson);
             // Task ids must be unique: Dictionary.Add throws on a repeated id.
             allTasks.Add(atask.id, atask);
         }
@@ -53,9 +53,9 @@ public class DailyTaskManager : Singleton<DailyTaskManager>
         // With fewer tasks than requested, every task is returned, each built fresh from its data.
         if (data.Count < amount)
         {
-            foreach (JsonData aux in data)
+            foreach (JsonData taskJson in data)
             {
-                Task atask = Task.Create(aux);
+                Task atask = Task.Create(taskJson);
                 responseTasks.Add(atask.id, atask);
             }
         }

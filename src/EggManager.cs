@@ -20,8 +20,8 @@ public class EggManager : Singleton<EggManager>
 
     void Start()
     {
-        var aux = DAO.GetAllFromCategoryName ("Items", "Egg");
-        foreach (JsonData egg in aux)
+        var eggsJson = DAO.GetAllFromCategoryName ("Items", "Egg");
+        foreach (JsonData egg in eggsJson)
         {
             eggs.Add (Egg.Create (egg));
         }

@@ -16,10 +16,10 @@ public class GemManagar : Singleton<GemManagar>
     void Start()
     {
         if (ready) return;
-        var aux = DAO.GetAllFromCategoryName ("Items", "Gem");
-        foreach (JsonData egg in aux)
+        var gemsJson = DAO.GetAllFromCategoryName ("Items", "Gem");
+        foreach (JsonData gemJson in gemsJson)
         {
-            gems.Add (Gem.Create (egg));
+            gems.Add (Gem.Create (gemJson));
         }
         ready = true;
     }
