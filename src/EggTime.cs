@@ -101,11 +101,11 @@ public class EggTime: BaseDAO {
 
 	public static int GetCoinCost(int amount, string eggRarity, float timeLeftPercentage){
 		EggTime eggTime = GetEggTimeByAmountAndRarity(amount, eggRarity);
-		int time = eggTime.coinsSpeedUpCost;
+		int fullCost = eggTime.coinsSpeedUpCost;
 		// The remaining share of the full cost is rounded up to whole coins, floored at 10, then
 		// rounded up to a multiple of 10. With cost 100 and 0.37 left: 37, then 40. With 0.02
 		// left: 2, raised to 10.
-		float costPrice = Mathf.Ceil(Math.Max(Mathf.Ceil(timeLeftPercentage * time), 10) / 10) * 10;
+		float costPrice = Mathf.Ceil(Math.Max(Mathf.Ceil(timeLeftPercentage * fullCost), 10) / 10) * 10;
 
 		return Mathf.RoundToInt(costPrice);
 	}

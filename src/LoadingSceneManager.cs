@@ -16,7 +16,7 @@ public class LoadingSceneManager : MonoBehaviour {
     [SerializeField] private CanvasGroup _canvasGroup;
     [SerializeField] private float fadeTime = 0.25f;
 
-    private static string loadingSceneIndex = "LoadingScene";
+    private static string loadingSceneName = "LoadingScene";
 
     private static string loadedScene;
     public static string sceneToLoad;
@@ -72,8 +72,8 @@ public class LoadingSceneManager : MonoBehaviour {
         Application.backgroundLoadingPriority = ThreadPriority.High;
         // Static so it survives the single-mode switch to the loading scene, where Start reads it.
         sceneToLoad = levelName;
-        SceneManager.LoadScene(loadingSceneIndex, LoadSceneMode.Single);
-        loadedScene = loadingSceneIndex;
+        SceneManager.LoadScene(loadingSceneName, LoadSceneMode.Single);
+        loadedScene = loadingSceneName;
     }
 
     void Start() {

@@ -139,9 +139,9 @@ public class Reward : BaseDAO
             // Weights are recomputed each pass because the list shrinks after every pick.
             List<int> weightList = rewardList.Select(x => x.weight).ToList();
             // The returned value is used as an index into rewardList.
-            int retRewardId = Utils.ReturnRandomElementWithWeight(weightList, rewardList.Sum(x => x.weight));
-            returnReward.Add(rewardList[retRewardId]);
-            rewardList.RemoveAt(retRewardId);
+            int rewardIndex = Utils.ReturnRandomElementWithWeight(weightList, rewardList.Sum(x => x.weight));
+            returnReward.Add(rewardList[rewardIndex]);
+            rewardList.RemoveAt(rewardIndex);
         }
 
 

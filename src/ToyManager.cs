@@ -103,13 +103,13 @@ public class ToyManager : Singleton<ToyManager>
         {
             Init();
         }
-        List<string> eggList = Egg.GetContentIdForListOfEggs(ContentData.GetContentForMachineByType(machineId, "EGG").Select(x => x.entityId).ToList());
+        List<string> eggContentIds = Egg.GetContentIdForListOfEggs(ContentData.GetContentForMachineByType(machineId, "EGG").Select(x => x.entityId).ToList());
         List<string> toysIdList = Singleton<PlayerManager>.Instance.GetcollectedToys();
         int toyAmount = 0;
         foreach (string toyId in toysIdList)
         {
             Toy tempToy = GetToy(toyId);
-            if (tempToy != null && EggContent.IsEggInMachine(eggList, tempToy.id))
+            if (tempToy != null && EggContent.IsEggInMachine(eggContentIds, tempToy.id))
             {
                 toyAmount++;
             }
