@@ -78,11 +78,7 @@ public class EggContent: BaseDAO {
 	public static List<EggContent> GetContetnOfEgg(string eggId){
 		Egg egg = Egg.Create(SearchInsideCategoryByField("Items", "Egg", "id", eggId));
 
-		List<EggContent> EggContentList;
-
-		EggContentList = EggContent.Create(SearchInsideCategoryByFieldList("Items","EggContent","eggContentId", egg.contentId));
-
-		return EggContentList;
+		return EggContent.Create(SearchInsideCategoryByFieldList("Items","EggContent","eggContentId", egg.contentId));
 	}
 
 	public static int GetAmountOfContentForEgg(string eggId){
@@ -117,8 +113,7 @@ public class EggContent: BaseDAO {
 	}
 
 	public static List<EggContent> GetListOfEggcontent(Egg egg){
-		List<EggContent> contents = EggContent.Create(BaseDAO.SearchInsideCategoryByFieldList("Items","EggContent","eggContentId", egg.contentId));
-		return contents;
+		return EggContent.Create(BaseDAO.SearchInsideCategoryByFieldList("Items","EggContent","eggContentId", egg.contentId));
     }
 
     /// <summary>

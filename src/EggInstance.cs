@@ -81,8 +81,7 @@ public class EggInstance
                 return TimeSpan.Zero;
             }
 
-            TimeSpan t = eggData.whenShouldItFinish - DateTime.Now;
-            return t;
+            return eggData.whenShouldItFinish - DateTime.Now;
         }
     }
 

@@ -157,12 +157,11 @@ public class PlayerManager : Singleton<PlayerManager> {
 
     public void SavePlayer(string json)
     {
-        string cleanJson = json;
         // The last written JSON is kept for GetByteArrayProgress, the bytes handed to cloud
         // saving.
         this.json = json;
 
-        File.WriteAllText(pathToPlayerJSON, cleanJson);
+        File.WriteAllText(pathToPlayerJSON, json);
     }
 
     public PlayerData TryToDeserializePlayer()
