@@ -37,8 +37,7 @@ public class TimerBehaviour : MonoBehaviour
             }
             else
             {
-                var remainingTimeSpan = whenShouldItFinish - System.DateTime.Now;
-                return remainingTimeSpan;
+                return whenShouldItFinish - System.DateTime.Now;
             }
         }
     }
