@@ -9,7 +9,7 @@ public class DailyTaskController : MonoBehaviour {
     void Start () {
         // Requires a popup registered as "PopupDailyTasks" that has a PopupDailyTaskController;
         // otherwise this throws on start.
-        pdtc = (PopupDailyTaskController) Singleton<PopupManager>.Instance.GetPopup("PopupDailyTasks").GetComponent<PopupDailyTaskController>();
+        pdtc = Singleton<PopupManager>.Instance.GetPopup("PopupDailyTasks").GetComponent<PopupDailyTaskController>();
     }
 
     public void PressButton(){
