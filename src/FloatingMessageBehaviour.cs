@@ -15,7 +15,7 @@ public class FloatingMessageBehaviour : BaseBehaviour
 
     Entitas.Entity _target;
 
-    private int position = 1;
+    private int facing = 1;
 
     Coroutine _followCoroutine;
 
@@ -70,11 +70,11 @@ public class FloatingMessageBehaviour : BaseBehaviour
 
         _text.text = _link.entity.text.value;
         // Text is mirrored too, so it reads normally when the whole message is flipped.
-        _text.transform.localScale = new Vector3(position, 1, 1);
+        _text.transform.localScale = new Vector3(facing, 1, 1);
 
-        // position is set by UpdatePosition just above: 1 or -1 flips the bubble to face toward
+        // facing is set by UpdatePosition just above: 1 or -1 flips the bubble to face toward
         // the screen centre.
-        transform.DOScale(new Vector3(position, 1, 1), 0.2f).SetEase(Ease.OutBack);
+        transform.DOScale(new Vector3(facing, 1, 1), 0.2f).SetEase(Ease.OutBack);
 
         _canvasGroup.DOFade(0, 0.5f).SetDelay(3);
 
@@ -108,11 +108,11 @@ public class FloatingMessageBehaviour : BaseBehaviour
         // Positive x means the right half of the canvas.
         if (screenPos.x > 0)
         {
-            position = 1;
+            facing = 1;
         }
         else
         {
-            position = -1;
+            facing = -1;
         }
 
         _rectTransform.anchoredPosition = screenPos;
