@@ -179,7 +179,7 @@ public class ResetMachineTimerController : MonoBehaviour, IMovingPhaseListener
             Singleton<PlayerManager>.Instance.IncreaseDailyTaskWithType("CLEAR_MACHINE", 1);
         }
 
-        bool isTutorialDone = Singleton<PlayerManager>.Instance.IsTutorialReadyForMachineCleaned();
+        bool isResetTutorialDue = Singleton<PlayerManager>.Instance.IsTutorialReadyForMachineCleaned();
         // Exactly one item left triggers the hint, shown for 11 seconds.
         if (items != null && items.Count == 1)
         {
@@ -187,7 +187,7 @@ public class ResetMachineTimerController : MonoBehaviour, IMovingPhaseListener
         }
 
 
-        ShowHideTutorialArrow(isTutorialDone);
+        ShowHideTutorialArrow(isResetTutorialDue);
     }
 
     public void ShowHideTutorialArrow(bool show)
