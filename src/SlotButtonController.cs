@@ -28,8 +28,8 @@ public class SlotButtonController : MonoBehaviour {
 	}
 
 	public void UnlockSlot() {
-		GameObject plugin = Singleton<PopupManager>.Instance.GetPopup("PopupBuyCoins");
-		PopupBuyCoins pbc = plugin.GetComponent<PopupBuyCoins>();
+		GameObject popup = Singleton<PopupManager>.Instance.GetPopup("PopupBuyCoins");
+		PopupBuyCoins pbc = popup.GetComponent<PopupBuyCoins>();
 		pbc.ToggleVisibility();
 
         // When exactly one slot is free, the second slot's price and asset are used; otherwise the
