@@ -33,18 +33,18 @@ public class TaskController : MonoBehaviour
     private GameObject unlockingBarGO;
 
     // Keep track of of the dailytask key
-    private string descriptionKey;
+    private string taskKey;
 
     private int howMany;
     private Task task;
     private TaskTypeConfig taskConfig;
 
     // Use this for initialization
-    public void Init(string description, Task task)
+    public void Init(string key, Task task)
     {
         int howMany = task.taskAmount;
         this.task = task;
-        descriptionKey = description;
+        taskKey = key;
         // Looks up the task type's title, description and icon by the task's taskType.
         taskConfig = TaskTypeConfig.Create(DAO.SearchInsideCategoryByField("Tasks", "TaskTypeConfig", "taskType", task.taskType));
         // A repeated Init replaces the icon rather than adding a second one.
@@ -144,7 +144,7 @@ public class TaskController : MonoBehaviour
     //Delegate
     private void TaskCompleted(string taskCompleted)
     {
-        if (descriptionKey == taskCompleted)
+        if (taskKey == taskCompleted)
         {
             claim.SetActive(Singleton<PlayerManager>.Instance.IsTaskComplete(task.id));
         }
