@@ -42,7 +42,6 @@ public class TaskController : MonoBehaviour
     // Use this for initialization
     public void Init(string key, Task task)
     {
-        int howMany = task.taskAmount;
         this.task = task;
         taskKey = key;
         // Looks up the task type's title, description and icon by the task's taskType.
@@ -57,7 +56,7 @@ public class TaskController : MonoBehaviour
         Singleton<PlayerManager>.Instance.OnCompletedDailyTask += TaskCompleted;
 
         // Must be set before SetTexts, which formats the texts with it.
-        this.howMany = howMany;
+        this.howMany = task.taskAmount;
         SetTexts();
     }
 
