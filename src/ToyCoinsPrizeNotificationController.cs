@@ -27,13 +27,13 @@ public class ToyCoinsPrizeNotificationController : MonoBehaviour
             tb.OnTimerReachedZero -= TimerFinished;
             tb.OnTimerReachedZero += TimerFinished;
             
-            var coinsPresenting = Singleton<PlayerManager>.Instance.GetNextTimerWihtFreeCoins();
+            var nextFreeCoinsTime = Singleton<PlayerManager>.Instance.GetNextTimerWihtFreeCoins();
 
             // MaxValue and MinValue both mean there is no pending coin timer, so no countdown
             // starts.
-            if (coinsPresenting != System.DateTime.MaxValue && coinsPresenting != System.DateTime.MinValue)
+            if (nextFreeCoinsTime != System.DateTime.MaxValue && nextFreeCoinsTime != System.DateTime.MinValue)
             {
-                 tb.StartCountdown(coinsPresenting);
+                 tb.StartCountdown(nextFreeCoinsTime);
             }
         }
     }
