@@ -59,18 +59,18 @@ public class PopupManager : Singleton<PopupManager>
         return null;
     }
 
-    public void EnqueuePopup(PopupBaseController go)
+    public void EnqueuePopup(PopupBaseController popup)
     {
-        openedPopups.Add(go);
+        openedPopups.Add(popup);
     }
 
     /// <summary>
     /// This removes the given popup; the private overload below only hides the top popup, which is
     /// expected to call this public one itself when it closes.
     /// </summary>
-    public void DequeuePopup(PopupBaseController go)
+    public void DequeuePopup(PopupBaseController popup)
     {
-        openedPopups.Remove(go);
+        openedPopups.Remove(popup);
     }
 
     private bool DequeuePopup()
