@@ -14,8 +14,8 @@ public class PopupTutorialController : PopupBaseController {
 
 			// During tutorial steps 0 to 2, closing the story popup creates the tutorial egg.
 			if (Singleton<PlayerManager>.Instance.GetTutorialStep() >= 0 && Singleton<PlayerManager>.Instance.GetTutorialStep() < 3) {
-				Egg egg1 = Egg.Create(DAO.SearchInsideCategoryByField("Items", "Egg", "id", "EGG_TUTORIAL"));
-				ItemsHelper.CreateEgg(egg1, Entitas.Contexts.sharedInstance.game);
+				Egg tutorialEgg = Egg.Create(DAO.SearchInsideCategoryByField("Items", "Egg", "id", "EGG_TUTORIAL"));
+				ItemsHelper.CreateEgg(tutorialEgg, Entitas.Contexts.sharedInstance.game);
 			}
 
 			Singleton<AnalyticsManager>.Instance.TutorialSteps("TUTORIAL_STORY_POPUP_CLOSE");
