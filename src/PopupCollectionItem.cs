@@ -23,15 +23,11 @@ public class PopupCollectionItem : PopupBaseController
     /// </summary>
     public void Show(Toy toy)
     {
-        string name = toy.name;
-        string desc = toy.description;
-        string asset = toy.asset;
-
-        title.text = Singleton<LocalizationManager>.Instance.GetLocalizationText(name);
-        description.text = Singleton<LocalizationManager>.Instance.GetLocalizationText(desc);
+        title.text = Singleton<LocalizationManager>.Instance.GetLocalizationText(toy.name);
+        description.text = Singleton<LocalizationManager>.Instance.GetLocalizationText(toy.description);
 
         Utils.RemoveAllChildren(toyPosition);
-        Instantiate(Resources.Load(asset) as GameObject, toyPosition, false);
+        Instantiate(Resources.Load(toy.asset) as GameObject, toyPosition, false);
 
         rgc.SetStars(toy.rarity);
 
