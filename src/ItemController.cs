@@ -53,9 +53,9 @@ public class ItemController : MonoBehaviour
         interactive = false;
     }
 
-    public GameObject InstantiateAsset(string assetPath, Transform transform)
+    public GameObject InstantiateAsset(string assetPath, Transform parent)
     {
-        return Instantiate(Resources.Load(assetPath) as GameObject, transform, false);
+        return Instantiate(Resources.Load(assetPath) as GameObject, parent, false);
     }
 
     public void Init(Egg eggDefinition, EggTime eggTimeDefinition, DateTime time, SlotButtonController sbc = null)
