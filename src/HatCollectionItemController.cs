@@ -57,8 +57,8 @@ public class HatCollectionItemController : MonoBehaviour {
         this.onSelect = onSelect;
 
         var colorObjectPrefab = Resources.Load (hat.collectionAsset) as GameObject;
-        GameObject heroAsset = Instantiate (colorObjectPrefab, this.hatContainer.transform, false);
-        heroAsset.name = hat.id;
+        GameObject hatAsset = Instantiate (colorObjectPrefab, this.hatContainer.transform, false);
+        hatAsset.name = hat.id;
     }
 
 }
