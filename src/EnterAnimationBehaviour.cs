@@ -2,7 +2,7 @@ using UnityEngine;
 using DG.Tweening;
 
 /// <summary>
-/// Each time this is enabled, the object starts goOutOffset units higher and drops back to its
+/// Each time this is enabled, the object starts fallInOffset units higher and drops back to its
 /// layout position.
 /// </summary>
 public class EnterAnimationBehaviour : MonoBehaviour
