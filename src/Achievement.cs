@@ -19,7 +19,7 @@ public class Achievement : BaseDAO
     public static Achievement Create(JsonData passedData) 
     {
         // Missing keys give an empty string or zero; a non-numeric amount makes int.Parse throw.
-        Achievement inst = new Achievement()
+        return new Achievement()
         {
             data = passedData,
             id = passedData.Keys.Contains("id") ? passedData["id"].ToString() : string.Empty,
@@ -27,8 +27,6 @@ public class Achievement : BaseDAO
             amount = passedData.Keys.Contains("amount") ? int.Parse(passedData["amount"].ToString()) : 0,
             
         };
-            
-        return inst;
     }
 
     /// <summary>

@@ -20,14 +20,12 @@ public class AdCoinsPerToys : BaseDAO
     {
         // Both fields are integers: missing keys give zero, and a present but non-numeric value
         // makes int.Parse throw.
-        AdCoinsPerToys inst = new AdCoinsPerToys()
+        return new AdCoinsPerToys()
         {
             data = passedData,
             amountOfToys = passedData.Keys.Contains("amountOfToys") ? int.Parse(passedData["amountOfToys"].ToString()) : 0,
             coinsReward = passedData.Keys.Contains("coinsReward") ? int.Parse(passedData["coinsReward"].ToString()) : 0,
         };
-
-        return inst;
     }
 
     /// <summary>

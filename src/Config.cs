@@ -21,15 +21,13 @@ public class Config : BaseDAO
     {
         // Value stays a string whatever the type field says; callers convert it themselves, and
         // missing keys give an empty string.
-        Config inst = new Config()
+        return new Config()
         {
             data = passedData,
             key = passedData.Keys.Contains("key") ? passedData["key"].ToString() : string.Empty,
             value = passedData.Keys.Contains("value") ? passedData["value"].ToString() : string.Empty,
             type = passedData.Keys.Contains("type") ? passedData["type"].ToString() : string.Empty,
         };
-            
-        return inst;
     }
 
     /// <summary>

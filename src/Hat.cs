@@ -20,7 +20,9 @@ public class Hat : BaseDAO
     {
         // A missing key yields an empty string or zero, never null; a present but non-numeric
         // buyPrice or coinsSellPrice makes int.Parse throw and no Hat is returned.
-        Hat inst = new Hat()
+        // The JsonData is kept in data as well, so fields not copied out here stay reachable
+        // through it.
+        return new Hat()
         {
             data = passedData,
             id = passedData.Keys.Contains("id") ? passedData["id"].ToString() : string.Empty,
@@ -35,10 +37,6 @@ public class Hat : BaseDAO
             rarity = passedData.Keys.Contains("rarity") ? passedData["rarity"].ToString() : string.Empty,
             coinsSellPrice = passedData.Keys.Contains("coinsSellPrice") ? int.Parse(passedData["coinsSellPrice"].ToString()) : 0,
         };
-            
-        // The JsonData is kept in data as well, so fields not copied out here stay reachable
-        // through it.
-        return inst;
     }
 
     /// <summary>

@@ -20,7 +20,7 @@ public class IndicatorIcons : BaseDAO
     {
         // Every field is a string; missing keys give an empty string, so this factory has no parse
         // failure path.
-        IndicatorIcons inst = new IndicatorIcons()
+        return new IndicatorIcons()
         {
             data = passedData,
             id = passedData.Keys.Contains("id") ? passedData["id"].ToString() : string.Empty,
@@ -28,8 +28,6 @@ public class IndicatorIcons : BaseDAO
             prefab = passedData.Keys.Contains("prefab") ? passedData["prefab"].ToString() : string.Empty,
             
         };
-            
-        return inst;
     }
 
     /// <summary>

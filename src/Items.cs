@@ -19,7 +19,7 @@ public class Items : BaseDAO
     public static Items Create(JsonData passedData) 
     {
         // Missing keys give an empty string or zero; a non-numeric time makes int.Parse throw.
-        Items inst = new Items()
+        return new Items()
         {
             data = passedData,
             id = passedData.Keys.Contains("id") ? passedData["id"].ToString() : string.Empty,
@@ -27,8 +27,6 @@ public class Items : BaseDAO
 			time = passedData.Keys.Contains("time") ? int.Parse(passedData["time"].ToString()) : 0,
             
         };
-            
-        return inst;
     }
 
     /// <summary>

@@ -21,7 +21,7 @@ public class Notification : BaseDAO
     public static Notification Create(JsonData passedData)
     {
         // Missing keys give an empty string or zero; a non-numeric time makes int.Parse throw.
-        Notification inst = new Notification()
+        return new Notification()
         {
             data = passedData,
             id = passedData.Keys.Contains("id") ? passedData["id"].ToString() : string.Empty,
@@ -30,8 +30,6 @@ public class Notification : BaseDAO
             title = passedData.Keys.Contains("title") ? passedData["title"].ToString() : string.Empty,
             message = passedData.Keys.Contains("message") ? passedData["message"].ToString() : string.Empty,
 		};
-		
-        return inst;
     }
 
     /// <summary>

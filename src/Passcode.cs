@@ -20,7 +20,7 @@ public class Passcode : BaseDAO
     public static Passcode Create(JsonData passedData) 
     {
         // Missing keys give an empty string or zero; a non-numeric amount makes int.Parse throw.
-        Passcode inst = new Passcode()
+        return new Passcode()
         {
             data = passedData,
             passcode = passedData.Keys.Contains("passcode") ? passedData["passcode"].ToString() : string.Empty,
@@ -28,8 +28,6 @@ public class Passcode : BaseDAO
             amount = passedData.Keys.Contains("amount") ? int.Parse(passedData["amount"].ToString()) : 0,
 			rewardId = passedData.Keys.Contains("rewardId") ? passedData["rewardId"].ToString() : string.Empty,
         };
-            
-        return inst;
     }
 
     /// <summary>

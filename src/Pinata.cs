@@ -22,7 +22,7 @@ public class Pinata : BaseDAO
     {
         // Missing keys give an empty string or zero; non-numeric time or maxTaps makes int.Parse
         // throw.
-        Pinata inst = new Pinata()
+        return new Pinata()
         {
             data = passedData,
             id = passedData.Keys.Contains("id") ? passedData["id"].ToString() : string.Empty,
@@ -32,8 +32,6 @@ public class Pinata : BaseDAO
             maxTaps = passedData.Keys.Contains("maxTaps") ? int.Parse(passedData["maxTaps"].ToString()) : 0,
             rewardId = passedData.Keys.Contains("rewardId") ? passedData["rewardId"].ToString() : string.Empty,            
         };
-            
-        return inst;
     }
 
     /// <summary>

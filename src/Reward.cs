@@ -21,7 +21,7 @@ public class Reward : BaseDAO
     {
         // Missing keys give an empty string or zero; a non-numeric weight or quantity makes
         // int.Parse throw.
-        Reward inst = new Reward()
+        return new Reward()
         {
             data = passedData,
             rewardId = passedData.Keys.Contains("rewardId") ? passedData["rewardId"].ToString() : string.Empty,
@@ -31,8 +31,6 @@ public class Reward : BaseDAO
             quantity = passedData.Keys.Contains("quantity") ? int.Parse(passedData["quantity"].ToString()) : 0,
             
         };
-            
-        return inst;
     }
 
     /// <summary>

@@ -21,7 +21,7 @@ public class Store : BaseDAO
     {
         // Missing keys give an empty string or zero; a non-numeric givenAmount or chargesAmount
         // makes int.Parse throw.
-        Store inst = new Store()
+        return new Store()
         {
             data = passedData,
             id = passedData.Keys.Contains("id") ? passedData["id"].ToString() : string.Empty,
@@ -35,8 +35,6 @@ public class Store : BaseDAO
             itemPrefab = passedData.Keys.Contains("itemPrefab") ? passedData["itemPrefab"].ToString() : string.Empty,
             descriptionBuy = passedData.Keys.Contains("descriptionBuy") ? passedData["descriptionBuy"].ToString() : string.Empty,
         };
-            
-        return inst;
     }
 
     /// <summary>

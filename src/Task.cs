@@ -21,7 +21,7 @@ public class Task : BaseDAO
     {
         // The taskAmount key is read with a leading space, " taskAmount"; data written as plain
         // "taskAmount" leaves the field at zero.
-        Task inst = new Task()
+        return new Task()
         {
             data = passedData,
             id = passedData.Keys.Contains("id") ? passedData["id"].ToString() : string.Empty,
@@ -31,8 +31,6 @@ public class Task : BaseDAO
             taskGroup = passedData.Keys.Contains("taskGroup") ? int.Parse(passedData["taskGroup"].ToString()) : 0,
             rewardAmount = passedData.Keys.Contains("rewardAmount") ? int.Parse(passedData["rewardAmount"].ToString()) : 0,            
         };
-            
-        return inst;
     }
 
     /// <summary>

@@ -22,7 +22,7 @@ public class TaskTypeConfig : BaseDAO
     {
         // All fields are strings, so missing keys give an empty string and nothing can throw a
         // parse error.
-        TaskTypeConfig inst = new TaskTypeConfig()
+        return new TaskTypeConfig()
         {
             data = passedData,
             taskType = passedData.Keys.Contains("taskType") ? passedData["taskType"].ToString() : string.Empty,
@@ -30,8 +30,6 @@ public class TaskTypeConfig : BaseDAO
             description = passedData.Keys.Contains("description") ? passedData["description"].ToString() : string.Empty,
             icon = passedData.Keys.Contains("icon") ? passedData["icon"].ToString() : string.Empty,
         };
-            
-        return inst;
     }
 
     /// <summary>

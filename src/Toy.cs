@@ -21,7 +21,7 @@ public class Toy : BaseDAO
     {
         // Missing keys give an empty string or zero; any of the three integer fields that is
         // present but non-numeric makes int.Parse throw.
-        Toy inst = new Toy()
+        return new Toy()
         {
             data = passedData,
             id = passedData.Keys.Contains("id") ? passedData["id"].ToString() : string.Empty,
@@ -35,8 +35,6 @@ public class Toy : BaseDAO
             machineId = passedData.Keys.Contains("machineId") ? passedData["machineId"].ToString() : string.Empty,
             
         };
-            
-        return inst;
     }
 
     /// <summary>
